@@ -1,0 +1,6 @@
+namespace RenmeRel.Models;
+
+public class AsientoSel
+{
+    public int nAsiento { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace RenmeRel.Models;
+
+public class UltimoFolioMySQl
+{
+    public int nCveVde { get; set; }
+    public string cCveVde { get; set; }
+    public int nTipBol { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace RenmeRel.Models;
+
+public class orderId_ValidoMySQL
+{
+    public string order_id { get; set; }
+}

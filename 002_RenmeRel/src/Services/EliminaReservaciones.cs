@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using RenmeRel.Models;
+using Newtonsoft.Json;
+using System.Net.Http;
+using System.Net.Http.Headers;
+
+namespace RenmeRel.Services
+{
+    public class EliminaReservaciones
+    {
+        public async void EliminaReserva(CorridaSelecionada selCorrida)
+        {
+            
+            var login = new
+            {
+                Username = "taquilla@ventas.example",
+                Password = "PASSWORD_PLACEHOLDER"
+                
+            };
+
+            Uri apiEndpoint = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            var jsonContent = JsonConvert.SerializeObject(login);
+            var stringContent = new StringContent(jsonContent, System.Text.Encoding.UTF8, "application/json");
+            HttpClient httpClient = new HttpClient();
+            HttpResponseMessage response = httpClient.PostAsync(apiEndpoint, stringContent).Result;
+
+            if (response.IsSuccessStatusCode)
+            {
+                var respuesta = response.Content.ReadAsStringAsync().Result;
+
+                User reg = JsonConvert.DeserializeObject<User>(respuesta);
+
+                string tkn = reg.token;
+
+                var httpClient1 = new HttpClient();
+                httpClient1.BaseAddress = new Uri("http://ventas.example");
+                httpClient1.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
+
+
+                string filterinsert = "EndPointVentasTaquilla/api/AsientosEnLinea/" + selCorrida.KeyRandom.ToString();
+                HttpResponseMessage responseinsert2 = httpClient1.GetAsync(filterinsert).Result;
+                
+
+                if (responseinsert2.StatusCode == System.Net.HttpStatusCode.OK)
+                {
+                    //ELIMINO RESERVACIONES
+                    var respons = responseinsert2.Content.ReadAsStringAsync().Result;
+
+                    List<AsientosOcupados> regs = JsonConvert.DeserializeObject<List<AsientosOcupados>>(respons);
+
+                    if (regs.Count > 0)
+                    {
+                        foreach (AsientosOcupados re in regs)
+                        {
+                            var httpClient3 = new HttpClient();
+                            httpClient3.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
+
+                            string deleteUri = "http://ventas.example/EndPointVentasTaquilla/api/TbReservaciones/" + re.Corrida.ToString() + "/" + re.Asiento.ToString() + "/" + selCorrida.KeyRandom.ToString();
+
+                            HttpResponseMessage responsedel = httpClient3.DeleteAsync(deleteUri).Result;
+
+                        }
+
+                    }
+
+                }
+            }
+        }
+
+        public async void EliminaReservaTime(CorridaSelecionada selCorrida)
+        {
+            
+            var login = new
+            {
+                Username = "taquilla@ventas.example",
+                Password = "PASSWORD_PLACEHOLDER"
+                
+            };
+
+            Uri apiEndpoint = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            var jsonContent = JsonConvert.SerializeObject(login);
+            var stringContent = new StringContent(jsonContent, System.Text.Encoding.UTF8, "application/json");
+            HttpClient httpClient = new HttpClient();
+            HttpResponseMessage response = await httpClient.PostAsync(apiEndpoint, stringContent);
+
+            if (response.IsSuccessStatusCode)
+            {
+                var respuesta =await response.Content.ReadAsStringAsync();
+
+
+                User reg = JsonConvert.DeserializeObject<User>(respuesta);
+
+                string tkn = reg.token;
+
+                var httpClient1 = new HttpClient();
+                httpClient1.BaseAddress = new Uri("http://ventas.example");
+                httpClient1.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
+
+
+                string filterinsert = "EndPointVentasTaquilla/api/tbReservaTime/" + selCorrida.KeyRandom.ToString();
+                HttpResponseMessage responseinsert2 = httpClient1.GetAsync(filterinsert).Result;
+
+
+                if (responseinsert2.StatusCode == System.Net.HttpStatusCode.OK)
+                {
+                    //ELIMINO RESERVACIONES
+                    HttpResponseMessage response2 = await httpClient1.DeleteAsync(filterinsert);
+                }
+            }
+
+
+        }
+
+    }
+}
