@@ -298,9 +298,9 @@ namespace MudBlazor
 
         private static JsonPropertyInfo[] KeyboardEventArgsPropInit(JsonSerializerOptions options)
         {
-            // The nine slots, 0 to 8, are filled in the same order the serialize handler writes
+            // The ten slots, 0 to 9, are filled in the same order the serialize handler writes
             // them.
-            var properties = new JsonPropertyInfo[9];
+            var properties = new JsonPropertyInfo[10];
 
             var info0 = new JsonPropertyInfoValues<string>
             {
@@ -475,13 +475,32 @@ namespace MudBlazor
 
             properties[8] = JsonMetadataServices.CreatePropertyInfo(options, info8);
 
+            var info9 = new JsonPropertyInfoValues<bool>
+            {
+                IsProperty = true,
+                IsPublic = true,
+                IsVirtual = false,
+                DeclaringType = typeof(global::Microsoft.AspNetCore.Components.Web.KeyboardEventArgs),
+                Converter = null,
+                Getter = static (obj) => ((global::Microsoft.AspNetCore.Components.Web.KeyboardEventArgs)obj).IsComposing,
+                Setter = static (obj, value) => ((global::Microsoft.AspNetCore.Components.Web.KeyboardEventArgs)obj).IsComposing = value,
+                IgnoreCondition = null,
+                HasJsonInclude = false,
+                IsExtensionData = false,
+                NumberHandling = null,
+                PropertyName = "IsComposing",
+                JsonPropertyName = null
+            };
+
+            properties[9] = JsonMetadataServices.CreatePropertyInfo(options, info9);
+
             return properties;
         }
 
         /// <summary>
-        /// The nine writes below follow the order of KeyboardEventArgsPropInit (Key, Code,
-        /// Location, Repeat, CtrlKey, ShiftKey, AltKey, MetaKey, Type). Keep the two lists aligned
-        /// when a member is added or removed.
+        /// The ten writes below follow the order of KeyboardEventArgsPropInit (Key, Code,
+        /// Location, Repeat, CtrlKey, ShiftKey, AltKey, MetaKey, Type, IsComposing). Keep the two
+        /// lists aligned when a member is added or removed.
         /// </summary>
         private void KeyboardEventArgsSerializeHandler(Utf8JsonWriter writer, global::Microsoft.AspNetCore.Components.Web.KeyboardEventArgs? value)
         {
@@ -506,6 +525,7 @@ namespace MudBlazor
             writer.WriteBoolean(PropName_AltKey, value.AltKey);
             writer.WriteBoolean(PropName_MetaKey, value.MetaKey);
             writer.WriteString(PropName_Type, value.Type);
+            writer.WriteBoolean(PropName_IsComposing, value.IsComposing);
 
             writer.WriteEndObject();
         }

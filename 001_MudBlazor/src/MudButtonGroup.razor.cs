@@ -1,13 +1,12 @@
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.AspNetCore.Components;
-using MudBlazor.Utilities;
 
 namespace MudBlazor
 {
     /// <summary>
     /// MudButtonGroup displays groups of buttons.
     /// </summary>
-    public class MudButtonGroup : MudComponentBase
+    public partial class MudButtonGroup : MudComponentBase
     {
         /// <summary>
         /// If true, a width of 100% is applied to the buttons.
@@ -15,5 +14,11 @@ namespace MudBlazor
         [Parameter]
         [Category("Appearance")]
         public bool FullWidth { get; set; }
+
+        /// <summary>
+        /// The buttons shown in the group.
+        /// </summary>
+        [Parameter]
+        public RenderFragment? ChildContent { get; set; }
     }
 }

@@ -369,6 +369,7 @@ namespace MudBlazor
 		private static readonly global::System.Text.Json.JsonEncodedText PropName_Code = global::System.Text.Json.JsonEncodedText.Encode("Code");
 		private static readonly global::System.Text.Json.JsonEncodedText PropName_Location = global::System.Text.Json.JsonEncodedText.Encode("Location");
 		private static readonly global::System.Text.Json.JsonEncodedText PropName_Repeat = global::System.Text.Json.JsonEncodedText.Encode("Repeat");
+		private static readonly global::System.Text.Json.JsonEncodedText PropName_IsComposing = global::System.Text.Json.JsonEncodedText.Encode("IsComposing");
 		private static readonly global::System.Text.Json.JsonEncodedText PropName_PointerId = global::System.Text.Json.JsonEncodedText.Encode("PointerId");
 		private static readonly global::System.Text.Json.JsonEncodedText PropName_Width = global::System.Text.Json.JsonEncodedText.Encode("Width");
 		private static readonly global::System.Text.Json.JsonEncodedText PropName_Height = global::System.Text.Json.JsonEncodedText.Encode("Height");

@@ -366,7 +366,7 @@ namespace RenmeRel.Pages
         {
             try
             {
-                navManager.NavigateTo("/FormaPago", false, false);
+                navManager.NavigateTo("/PagoConekta", false, false);
             }
             catch (Exception)
             {

@@ -13,11 +13,11 @@ namespace RenmeRel.Services
             // routes use the general one.
             if (nNodOri == 119|| nNodDes == 119 || nNodOri == 118 || nNodDes == 118 || nNodOri == 117 || nNodDes == 117)
             {
-                corrida_json = "https://tickets.example/json/CorridasPreciosApv_Android.json";
+                corrida_json = App._Config["Servidores:Boletos"] + "/json/CorridasPreciosApv_Android.json";
             }
             else
             {
-                corrida_json = "https://tickets.example/json/CorridasPrecios_Android.json";
+                corrida_json = App._Config["Servidores:Boletos"] + "/json/CorridasPrecios_Android.json";
             }
 
             List<tbCorrida>? lstVacia = null;

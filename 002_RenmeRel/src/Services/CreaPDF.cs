@@ -34,10 +34,10 @@ namespace RenmeRel.Services
         public string cCvePlat { get; set; }
 
         /// <summary>
-        /// Writes one PDF holding a block for every ticket in ListaBol, in list order. Being async
-        /// void, callers cannot await it or observe failures.
+        /// Writes one PDF holding a block for every ticket in ListaBol, in list order. Callers await
+        /// it, so the file exists before it is mailed or shown.
         /// </summary>
-        public async void CreatePDF(CorridaSelecionada selCorrida, List<BoletoSeleccionado> ListaBol)
+        public async Task CreatePDF(CorridaSelecionada selCorrida, List<BoletoSeleccionado> ListaBol)
         {
 
             try

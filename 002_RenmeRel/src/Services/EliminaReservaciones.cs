@@ -10,7 +10,7 @@ namespace RenmeRel.Services
 {
     public class EliminaReservaciones
     {
-        public async void EliminaReserva(CorridaSelecionada selCorrida)
+        public async Task EliminaReserva(CorridaSelecionada selCorrida)
         {
             
             var login = new
@@ -20,7 +20,7 @@ namespace RenmeRel.Services
                 
             };
 
-            Uri apiEndpoint = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            Uri apiEndpoint = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
             var jsonContent = JsonConvert.SerializeObject(login);
             var stringContent = new StringContent(jsonContent, System.Text.Encoding.UTF8, "application/json");
             HttpClient httpClient = new HttpClient();
@@ -35,7 +35,7 @@ namespace RenmeRel.Services
                 string tkn = reg.token;
 
                 var httpClient1 = new HttpClient();
-                httpClient1.BaseAddress = new Uri("http://ventas.example");
+                httpClient1.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                 httpClient1.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
 
 
@@ -57,7 +57,7 @@ namespace RenmeRel.Services
                             var httpClient3 = new HttpClient();
                             httpClient3.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
 
-                            string deleteUri = "http://ventas.example/EndPointVentasTaquilla/api/TbReservaciones/" + re.Corrida.ToString() + "/" + re.Asiento.ToString() + "/" + selCorrida.KeyRandom.ToString();
+                            string deleteUri = App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/TbReservaciones/" + re.Corrida.ToString() + "/" + re.Asiento.ToString() + "/" + selCorrida.KeyRandom.ToString();
 
                             HttpResponseMessage responsedel = httpClient3.DeleteAsync(deleteUri).Result;
 
@@ -79,7 +79,7 @@ namespace RenmeRel.Services
                 
             };
 
-            Uri apiEndpoint = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            Uri apiEndpoint = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
             var jsonContent = JsonConvert.SerializeObject(login);
             var stringContent = new StringContent(jsonContent, System.Text.Encoding.UTF8, "application/json");
             HttpClient httpClient = new HttpClient();
@@ -95,7 +95,7 @@ namespace RenmeRel.Services
                 string tkn = reg.token;
 
                 var httpClient1 = new HttpClient();
-                httpClient1.BaseAddress = new Uri("http://ventas.example");
+                httpClient1.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                 httpClient1.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
 
 

@@ -117,7 +117,7 @@ namespace RenmeRel.ViewModels
             }
             Login login = new Login("usuario@example.com", "<PASSWORD>");
 
-            Uri uriLogin = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
             string jsonLogin = JsonConvert.SerializeObject(login);
             StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
@@ -139,7 +139,7 @@ namespace RenmeRel.ViewModels
 
                     var clientReq = new HttpClient
                     {
-                        BaseAddress = new Uri("http://ventas.example"),
+                        BaseAddress = new Uri(App._Config["Servidores:Ventas"]),
                     };
 
                     clientReq.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
@@ -237,7 +237,7 @@ namespace RenmeRel.ViewModels
 
                         Login login = new Login("usuario@example.com", "<PASSWORD>");
 
-                        Uri uriLogin = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+                        Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
                         string jsonLogin = JsonConvert.SerializeObject(login);
                         StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
@@ -254,7 +254,7 @@ namespace RenmeRel.ViewModels
 
                             HttpClient cliente = new HttpClient();
 
-                            Uri uriReserva = new Uri("http://ventas.example/EndPointVentasTaquilla/api/TbReservaciones");
+                            Uri uriReserva = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/TbReservaciones");
 
                             string jsonReservacion = JsonConvert.SerializeObject(reserva);
                             StringContent contentReserva = new StringContent(jsonReservacion, Encoding.UTF8, "application/json");
@@ -286,7 +286,7 @@ namespace RenmeRel.ViewModels
             {
                 Login login = new Login("usuario@example.com", "<PASSWORD>");
 
-                Uri uriLogin = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+                Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
                 string jsonLogin = JsonConvert.SerializeObject(login);
                 StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
@@ -303,12 +303,12 @@ namespace RenmeRel.ViewModels
 
                     var clientReq = new HttpClient
                     {
-                        BaseAddress = new Uri("http://ventas.example"),
+                        BaseAddress = new Uri(App._Config["Servidores:Ventas"]),
                     };
 
                     clientReq.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
-                    string cUri = $"EndPointVentasTaquilla/api/TbReservaciones/{selCorrida.EventoSeleccionado.nCveCor}//{nAsi}/{selCorrida.KeyRandom}";
+                    string cUri = $"EndPointVentasTaquilla/api/TbReservaciones/{selCorrida.EventoSeleccionado.nCveCor}/{nAsi}/{selCorrida.KeyRandom}";
                     HttpResponseMessage responseReq = await clientReq.DeleteAsync(cUri);
                     if (responseReq.StatusCode == System.Net.HttpStatusCode.NoContent)
                     {
@@ -336,7 +336,7 @@ namespace RenmeRel.ViewModels
             bool nban = false;
             Login login = new Login("usuario@example.com", "<PASSWORD>");
 
-            Uri uriLogin = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
             string jsonLogin = JsonConvert.SerializeObject(login);
             StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
@@ -353,7 +353,7 @@ namespace RenmeRel.ViewModels
 
                 var clientReq = new HttpClient
                 {
-                    BaseAddress = new Uri("http://ventas.example"),
+                    BaseAddress = new Uri(App._Config["Servidores:Ventas"]),
                 };
 
                 clientReq.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
@@ -375,7 +375,7 @@ namespace RenmeRel.ViewModels
                         foreach (var item in listaOcu)
                         {
                             cliente.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                            string url = "http://ventas.example/" + $"EndPointVentasTaquilla/api/TbReservaciones/{item.Corrida}/{item.Asiento}/{ selCorrida.KeyRandom}";
+                            string url = App._Config["Servidores:Ventas"] + "/" + $"EndPointVentasTaquilla/api/TbReservaciones/{item.Corrida}/{item.Asiento}/{ selCorrida.KeyRandom}";
                             HttpResponseMessage reservacionRes = cliente.DeleteAsync(url).Result;
                             nban = true;
 

@@ -267,7 +267,7 @@ namespace RenmeRel.ViewModels
                 password = "<PASSWORD>"
             };
 
-            var loginUri = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+            var loginUri = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
             string jsonString = JsonConvert.SerializeObject(loginData);
             var content = new StringContent(jsonString, System.Text.Encoding.UTF8, "application/json");
@@ -281,7 +281,7 @@ namespace RenmeRel.ViewModels
                     string authToken = user.token;
 
                     HttpClient client2 = new HttpClient();
-                    client2.BaseAddress = new Uri("http://ventas.example");
+                    client2.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                     client2.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
                     string requestUri = "EndPointVentasTaquilla/api/AsientosEnLinea/" + dhorevn.ToString("dd-MM-yyyy") + "/" +
                             nsenevn.ToString() + "/" + ncvecor.ToString() + "/" + NodosDestinoBusca + "/" + NodosOrigenBusca + "/" + NodosDespues + "/" + NodosAntes;
@@ -360,7 +360,7 @@ namespace RenmeRel.ViewModels
                     email = "usuario@ventas.example",
                     password = "<PASSWORD>"
                 };
-                var loginUri = new Uri("http://ventas.example/EndPointVentasTaquilla/api/user/login");
+                var loginUri = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
                 string jsonString = JsonConvert.SerializeObject(loginData);
                 var content = new StringContent(jsonString, System.Text.Encoding.UTF8, "application/json");
                 HttpClient client1 = new HttpClient();
@@ -372,7 +372,7 @@ namespace RenmeRel.ViewModels
                     string authToken = user.token;
 
                     HttpClient client2 = new HttpClient();
-                    client2.BaseAddress = new Uri("http://ventas.example");
+                    client2.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                     client2.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
                     string requestUri = "EndPointVentasTaquilla/api/tbReservaTime/" + selCorrida.KeyRandom.ToString();
 
@@ -380,7 +380,7 @@ namespace RenmeRel.ViewModels
                     if (response1.StatusCode != System.Net.HttpStatusCode.OK)
                     {
                         var crear = new HttpClient();
-                        var crearuri = new Uri("http://ventas.example/EndPointVentasTaquilla/api/tbReservaTime");
+                        var crearuri = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/tbReservaTime");
                         string crearString = JsonConvert.SerializeObject(reservaTime);
                         var req = new StringContent(crearString, System.Text.Encoding.UTF8, "application/json");
                         crear.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);

@@ -19,7 +19,7 @@ namespace RenmeRel.ViewModels
             try
             {
                 var httpClientVersions = new HttpClient();
-                httpClientVersions.BaseAddress = new Uri("https://tickets.example");
+                httpClientVersions.BaseAddress = new Uri(App._Config["Servidores:Boletos"]);
                 var JsonUrlVersion = "api_ventasap/versionesapp/";
                 HttpResponseMessage respuesta = httpClientVersions.GetAsync(JsonUrlVersion).Result;
                 
