@@ -21,7 +21,7 @@ namespace RenmeRel
             {
                 router.OpenComponent<Router>(3);
                 router.AddComponentParameter(4, "AppAssembly", typeof(Main).Assembly);
-                router.AddComponentParameter(5, "Found", (RenderFragment<RouteData>)(routeData => view =>
+                router.AddComponentParameter(5, "Found", (RenderFragment<Microsoft.AspNetCore.Components.RouteData>)(routeData => view =>
                 {
                     view.OpenComponent<RouteView>(6);
                     view.AddComponentParameter(7, "RouteData", routeData);

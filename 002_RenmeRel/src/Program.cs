@@ -20,10 +20,10 @@ builder.Services.AddSingleton<WeatherForecastService>();
 var app = builder.Build();
 App._Config = app.Configuration;
 MauiPlatform.Plataforma.Instalar(typeof(App).Assembly, Path.Combine(AppContext.BaseDirectory, "Resources", "Raw"));
-new App();
+MauiPlatform.Plataforma.Iniciar(new App());
 
-app.UseStaticFiles();
+app.MapStaticAssets();
 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.Combine(app.Environment.ContentRootPath, "node_modules")), RequestPath = "/lib" });
 app.UseAntiforgery();
-app.MapRazorComponents<Host>().AddInteractiveServerRenderMode();
+app.MapRazorComponents<HostPage>().AddInteractiveServerRenderMode();
 app.Run();

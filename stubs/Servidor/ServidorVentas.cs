@@ -118,12 +118,9 @@ public static class ServidorVentas
             FechaHora = Corrida(r.nCveCorr)?.Salida ?? default, Tipo = Reservado, Sentido = r.nSenEvn, Equipo = r.nCveBol
         }, null, () => r));
 
-        // {corrida}/{asiento}/{key}; the app may send an empty segment between them (corrida//asiento).
-        api.MapDelete("TbReservaciones/{**resto}", (string resto) =>
+        api.MapDelete("TbReservaciones/{corrida:int}/{asiento:int}/{key:int}", (int corrida, int asiento, int key) =>
         {
-            var p = resto.Split('/', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray();
-            if (p.Length != 3) return Results.NotFound();
-            lock (e) return e.Asientos.RemoveAll(a => a.Tipo == Reservado && a.Corrida == p[0] && a.Asiento == p[1] && a.Equipo == p[2]) > 0
+            lock (e) return e.Asientos.RemoveAll(a => a.Tipo == Reservado && a.Corrida == corrida && a.Asiento == asiento && a.Equipo == key) > 0
                 ? Results.NoContent() : Results.NotFound();
         });
 

@@ -15,6 +15,10 @@ using iText.Layout.Properties;
 using iText.Kernel.Font;
 using iText.Kernel.Colors;
 using iText.Layout.Borders;
+using Border = iText.Layout.Borders.Border;
+using Cell = iText.Layout.Element.Cell;
+using Image = iText.Layout.Element.Image;
+using TextAlignment = iText.Layout.Properties.TextAlignment;
 
 namespace RenmeRel.Pages
 {

@@ -16,6 +16,10 @@ using Microsoft.Maui.Storage;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Border = iText.Layout.Borders.Border;
+using Cell = iText.Layout.Element.Cell;
+using Image = iText.Layout.Element.Image;
+using TextAlignment = iText.Layout.Properties.TextAlignment;
 
 namespace RenmeRel.Services
 {

@@ -8,7 +8,7 @@ namespace RenmeRel
     /// Host page standing in for the phone's web view: it loads the styles and scripts and
     /// renders `Main` interactively on the server, without prerendering.
     /// </summary>
-    public class Host : ComponentBase
+    public class HostPage : ComponentBase
     {
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
