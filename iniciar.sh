@@ -4,7 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build RenmeRel.slnx
 dotnet run --no-build --project stubs/Servidor -- http://127.0.0.1:5080 &
-dotnet run --no-build --project stubs/Correo -- 2525 correo &
+dotnet run --no-build --project stubs/Correo -- 2525 stubs/Correo/correo &
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 sleep 3
 cd 002_RenmeRel/src

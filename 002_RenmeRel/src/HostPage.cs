@@ -17,7 +17,7 @@ namespace RenmeRel
             builder.AddAttribute(2, "lang", "es-MX");
             builder.OpenElement(3, "head");
             builder.AddMarkupContent(4, "<meta charset=\"utf-8\"><meta name=\"viewport\" content=\"width=device-width, initial-scale=1.0\"><base href=\"/\">" +
-                "<link rel=\"stylesheet\" href=\"lib/bootstrap/dist/css/bootstrap.min.css\"><link rel=\"stylesheet\" href=\"_content/MudBlazor/MudBlazor.min.css\"><link rel=\"stylesheet\" href=\"css/app.css\">");
+                "<link rel=\"stylesheet\" href=\"lib/bootstrap/dist/css/bootstrap.min.css\"><link rel=\"stylesheet\" href=\"_content/MudBlazor/MudBlazor.min.css\">");
             builder.OpenComponent<HeadOutlet>(5);
             builder.AddComponentRenderMode(new Microsoft.AspNetCore.Components.Web.InteractiveServerRenderMode(false));
             builder.CloseComponent();
@@ -26,7 +26,7 @@ namespace RenmeRel
             builder.OpenComponent<Main>(7);
             builder.AddComponentRenderMode(new Microsoft.AspNetCore.Components.Web.InteractiveServerRenderMode(false));
             builder.CloseComponent();
-            builder.AddMarkupContent(8, "<script src=\"lib/sweetalert2/dist/sweetalert2.all.min.js\"></script><script src=\"_content/MudBlazor/MudBlazor.min.js\"></script><script src=\"_framework/blazor.web.js\"></script>");
+            builder.AddMarkupContent(8, "<script src=\"lib/sweetalert2/dist/sweetalert2.all.min.js\"></script><script src=\"_content/CurrieTechnologies.Razor.SweetAlert2/sweetAlert2.js\"></script><script src=\"_content/MudBlazor/MudBlazor.min.js\"></script><script src=\"_framework/blazor.web.js\"></script>");
             builder.CloseElement();
             builder.CloseElement();
         }

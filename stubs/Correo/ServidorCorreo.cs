@@ -37,14 +37,15 @@ public static class ServidorCorreo
         return new SmtpServer.SmtpServer(opciones, servicios).StartAsync(cancelacion);
     }
 
-    // Self-signed for 127.0.0.1 and localhost, made on first start and reused after. Its subject is not
-    // "CN=localhost": a system certificate of that subject (ssl-cert's snakeoil) would shadow it.
+    // Self-signed for 127.0.0.1 and localhost, made on first start and reused after. Its subject is
+    // unique: on Linux a trusted certificate of the same subject (an older folder's, or ssl-cert's
+    // snakeoil "CN=localhost") would shadow it and the chain would fail.
     static X509Certificate2 Certificado(string archivo)
     {
         if (!File.Exists(archivo))
         {
             using var clave = RSA.Create(2048);
-            var solicitud = new CertificateRequest("CN=Correo 127.0.0.1", clave, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var solicitud = new CertificateRequest($"CN=Correo {Guid.NewGuid():N}", clave, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             var nombres = new SubjectAlternativeNameBuilder();
             nombres.AddIpAddress(IPAddress.Loopback);
             nombres.AddDnsName("localhost");
