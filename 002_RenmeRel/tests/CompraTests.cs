@@ -36,7 +36,8 @@ public class CompraTests : Prueba
     [Fact]
     public void Asientos_aparta_y_libera_en_el_servidor_y_marca_los_ocupados()
     {
-        Apartar(Elegir(), 5);
+        var corrida = Elegir();
+        Apartar(corrida, 5);
         var cut = Pagina<Asientos>();
         AngleSharp.Dom.IElement Asiento(string n) => cut.FindAll("button").Single(b => b.TextContent.Trim() == n);
         string Imagen(string n) => Asiento(n).QuerySelector("img")!.GetAttribute("src");
@@ -45,13 +46,25 @@ public class CompraTests : Prueba
 
         // The buyer's own holds are not taken seats: picking a second seat keeps the first.
         int[] Mios() => Apartados(Llave).Select(a => a.Asiento).Order().ToArray();
-        foreach (var (n, tarifa) in new[] { ("01", "Adulto"), ("02", "Niño") })
+        void Tomar(int n, string tarifa)
         {
-            Asiento(n).Click();
+            Asiento($"0{n}").Click();
+            cut.WaitForAssertion(() => Assert.Contains(tarifa, cut.FindAll("span.button_Tarifa").Select(e => e.TextContent)));
             cut.FindAll("div.row").Last(d => d.QuerySelector("span.button_Tarifa")?.TextContent == tarifa).Click();
-            cut.WaitForAssertion(() => Assert.Equal("images/Seleccionado.png", Imagen(n)));
         }
-        Esperar(() => Mios().SequenceEqual([1, 2]));
+        foreach (var (n, tarifa) in new[] { (1, "Adulto"), (2, "Niño") })
+        {
+            Tomar(n, tarifa);
+            Esperar(() => Mios().Contains(n));
+            cut.WaitForAssertion(() => Assert.Equal("images/Seleccionado.png", Imagen($"0{n}")));
+        }
+        Assert.Equal([1, 2], Mios());
+
+        // Another buyer takes seat 3 after the map was drawn: the pick is refused.
+        Apartar(corrida, 3);
+        Tomar(3, "Adulto");
+        cut.WaitForAssertion(() => Assert.Equal("images/Ocupado.png", Imagen("03")));
+        Assert.Equal(["Asiento Ocupado"], Avisos());
 
         Asiento("01").Click();
         Esperar(() => Mios().SequenceEqual([2]));
