@@ -84,7 +84,9 @@ public abstract class Prueba : BunitContext
     protected static void Esperar(Func<bool> condicion, int segundos = 30)
     {
         var fin = DateTime.Now.AddSeconds(segundos);
-        while (!condicion())
+        // What the renderer or the main thread is still changing may throw while it is read.
+        bool Cumple() { try { return condicion(); } catch (InvalidOperationException) { return false; } }
+        while (!Cumple())
         {
             Assert.True(DateTime.Now < fin, "Tiempo agotado");
             Thread.Sleep(100);

@@ -116,7 +116,7 @@ public class PagoTests : Prueba
                 Assert.Equal([$"1-{folio + 1}", $"1-{folio + 2}"], Estado.Ventas.Select(v => v.cCveVde));
                 Assert.Equal([1, 2], Estado.Asientos.Where(a => a.Tipo == "Vendido").Select(a => a.Asiento).Order());
                 Assert.Empty(Apartados(Llave));
-                Assert.Single(Estado.Pagos);
+                Assert.Equal("4242", Estado.Pagos.Single().number_card);
             }
             string pdf = Path.Combine(Datos, App.Namepdf);
             Assert.Contains($"Folio: 1-{folio + 2}", Texto(pdf));
