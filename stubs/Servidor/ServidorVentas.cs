@@ -37,6 +37,7 @@ public static class ServidorVentas
         var rutas = Leer<List<Ruta>>(Path.Combine(datos, "corridas.json"));
         var lista = Leer<List<tbVersionsApp>>(versiones ?? Path.Combine(datos, "versiones.json"));
         var nombres = Listas.GetNodoDestino().ToDictionary(n => n.nCveNod, n => n.cNomNod);
+        var pares = Listas.GetNodosBuscar();
         // Every departure of the timetable has a place i (1..99); a dated run is numbered
         // nCveCor = days from Base * 100 + i, so the number alone gives its route and departure.
         var salidas = rutas.SelectMany(r => r.Salidas.Select(s => (Ruta: r, Hora: TimeOnly.Parse(s, CultureInfo.InvariantCulture)))).ToList();
@@ -153,7 +154,7 @@ public static class ServidorVentas
                     if (r.Archivo != archivo) continue;
                     var fecha = hoy.AddDays(d);
                     int nCveCor = (fecha.DayNumber - Base.DayNumber) * 100 + i + 1;
-                    foreach (var p in Listas.GetNodosBuscar().Where(p => p.nRuta == r.nRuta))
+                    foreach (var p in pares.Where(p => p.nRuta == r.nRuta))
                         for (int sentido = 1; sentido <= 2; sentido++)
                         {
                             int ori = sentido == 1 ? p.nNodOri : p.nNodDes, des = sentido == 1 ? p.nNodDes : p.nNodOri;

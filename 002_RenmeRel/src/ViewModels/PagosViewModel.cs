@@ -20,11 +20,11 @@ namespace RenmeRel.ViewModels
             DatosCompra compra = selCorrida.Compra;
             tbCorrida corrida = selCorrida.EventoSeleccionado;
             decimal total = compra.GetTotalCompra();
+            string cViaje = corrida.cNomNod + " - " + corrida.cNomDes;
             try
             {
                 ClienteConecta conecta = new ClienteConecta(_config["Conekta:ApiKey"]);
-                Cargo cargo = await conecta.CrearCargoAsync(total, compra.Tarjeta, compra.NombreCliente, compra.cMes, compra.cAnio, compra.cCvc, compra.Email,
-                    "Boletos " + corrida.cNomNod + " - " + corrida.cNomDes);
+                Cargo cargo = await conecta.CrearCargoAsync(total, compra.Tarjeta, compra.NombreCliente, compra.cMes, compra.cAnio, compra.cCvc, compra.Email, "Boletos " + cViaje);
                 if (cargo.Estado != "paid")
                 {
                     cMensa = cargo.Mensaje;
@@ -75,7 +75,7 @@ namespace RenmeRel.ViewModels
                     id = cargo.Id,
                     total = total.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture),
                     date_created = compra.FechaHora.ToString("yyyy-MM-dd HH:mm:ss"),
-                    description = "Boletos " + corrida.cNomNod + " - " + corrida.cNomDes,
+                    description = "Boletos " + cViaje,
                     name = compra.NombreCliente,
                     number_card = cTarjeta.Length > 4 ? cTarjeta.Substring(cTarjeta.Length - 4) : cTarjeta,
                     email = compra.Email,
@@ -91,8 +91,8 @@ namespace RenmeRel.ViewModels
                 new EmailService(_config).SendEmail(new EmailDTO
                 {
                     Para = compra.Email,
-                    Asunto = "Boletos de su viaje " + corrida.cNomNod + " - " + corrida.cNomDes,
-                    Contenido = "<p>Gracias por su compra.</p><p>Viaje " + corrida.cNomNod + " - " + corrida.cNomDes + ", salida " + corrida.dHorEvn.ToString("dd/MM/yyyy HH:mm") +
+                    Asunto = "Boletos de su viaje " + cViaje,
+                    Contenido = "<p>Gracias por su compra.</p><p>Viaje " + cViaje + ", salida " + corrida.dHorEvn.ToString("dd/MM/yyyy HH:mm") +
                         ".</p><ul>" + cBoletos + "</ul><p>Sus boletos van en el PDF adjunto.</p>"
                 });
                 return true;
