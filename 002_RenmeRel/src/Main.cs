@@ -7,11 +7,21 @@ namespace RenmeRel
 {
     /// <summary>
     /// Blazor root: routes to the pages of this assembly with MainLayout, and cascades the app
-    /// type (1 Android, 2 iOS) that the version check and the layouts read.
+    /// type (1 Android, 2 iOS) that the version check and the layouts read. When a new
+    /// `MainPage` is put up, it loads the start page afresh, as the phone's new web view does.
     /// </summary>
-    public class Main : ComponentBase
+    public class Main : ComponentBase, IDisposable
     {
         public const int Tipo = 1;
+
+        [Inject]
+        NavigationManager Navegacion { get; set; }
+
+        protected override void OnInitialized() => MainPage.Puesta += VolverAlInicio;
+
+        void VolverAlInicio() => _ = InvokeAsync(() => Navegacion.NavigateTo("/", true));
+
+        public void Dispose() => MainPage.Puesta -= VolverAlInicio;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {

@@ -1,4 +1,5 @@
 using Bunit;
+using Bunit.TestDoubles;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using RenmeRel.Models;
@@ -112,8 +113,12 @@ public class CompraTests : Prueba
         Apartar(corrida, 1, Llave, 1, 39);
         int modales = Modales.Count;
         App.Timer_Venta = TimeOnly.Parse("00:00:03");
-        Pagina<Pasajeros>();
-        Esperar(() => Modales.Count > modales && Modales[^1] is MainPage && Apartados(Llave).Count == 0, 15);
+        var navegacion = Services.GetRequiredService<BunitNavigationManager>();
+        navegacion.NavigateTo("/Pasajeros");
+        Render<Main>();
+        // The new MainPage makes the browser load the start page afresh, which draws a new key.
+        Esperar(() => Modales.Count > modales && Modales[^1] is MainPage && Apartados(Llave).Count == 0 && Uri == "http://localhost/", 15);
+        Assert.True(navegacion.History.First().Options.ForceLoad);
         Assert.Equal(["Se Terminó el tiempo para realizar su compra, intente de nuevo"], Avisos());
     }
 }

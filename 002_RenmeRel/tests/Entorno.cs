@@ -53,7 +53,7 @@ static class Entorno
 }
 
 /// <summary>A bunit context with the services Program.cs registers, over a clean server state.</summary>
-public abstract class Prueba : BunitContext
+public abstract class Prueba : BunitContext, IAsyncLifetime
 {
     protected const int Llave = 424242, Otra = 777777;
     protected static Estado Estado => Entorno.Estado;
@@ -73,6 +73,10 @@ public abstract class Prueba : BunitContext
         Sel.KeyRandom = Llave;
         App.Timer_Venta = TimeOnly.Parse("00:05");
     }
+
+    // MudBlazor's popover service, which MainLayout starts, is only disposed asynchronously.
+    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
 
     protected IRenderedComponent<T> Pagina<T>() where T : Microsoft.AspNetCore.Components.IComponent =>
         Render<T>(p => p.AddCascadingValue(Main.Tipo));
