@@ -14,7 +14,7 @@ builder.WebHost.UseStaticWebAssets();
 builder.Services.AddRazorComponents().AddInteractiveServerComponents();
 builder.Services.AddMudServices();
 builder.Services.AddSweetAlert2();
-builder.Services.AddSingleton<CorridaSelecionada>();
+builder.Services.AddScoped<CorridaSelecionada>();
 builder.Services.AddSingleton<WeatherForecastService>();
 
 var app = builder.Build();

@@ -45,7 +45,10 @@ static class Entorno
         {
             ["Servidores:Ventas"] = url, ["Servidores:Boletos"] = url,
             ["Email:Host"] = "127.0.0.1", ["Email:Port"] = puerto.ToString(),
-            ["Email:UserName"] = "boletos@tickets.example", ["Email:Password"] = "clave", ["Conekta:ApiKey"] = "key_prueba"
+            ["Email:UserName"] = "boletos@tickets.example", ["Email:Password"] = "clave", ["Conekta:ApiKey"] = "key_prueba",
+            ["Cuentas:Taquilla:Usuario"] = "taquilla@ventas.example", ["Cuentas:Taquilla:Clave"] = "clave",
+            ["Cuentas:Asientos:Usuario"] = "usuario@example.com", ["Cuentas:Asientos:Clave"] = "clave",
+            ["Cuentas:Corridas:Usuario"] = "usuario@ventas.example", ["Cuentas:Corridas:Clave"] = "clave"
         }).Build();
         MauiPlatform.Plataforma.Instalar(typeof(App).Assembly, Path.Combine(AppContext.BaseDirectory, "Resources", "Raw"));
         MauiPlatform.Plataforma.Iniciar(new App());
@@ -67,7 +70,7 @@ public abstract class Prueba : BunitContext, IAsyncLifetime
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddMudServices();
         Services.AddSweetAlert2();
-        Services.AddSingleton<CorridaSelecionada>();
+        Services.AddScoped<CorridaSelecionada>();
         Services.AddSingleton<WeatherForecastService>();
         Sel = Services.GetRequiredService<CorridaSelecionada>();
         Sel.KeyRandom = Llave;
@@ -98,11 +101,11 @@ public abstract class Prueba : BunitContext, IAsyncLifetime
     }
 
     /// <summary>Tomorrow's first run Cordoba-Xalapa, chosen as /Corridas does.</summary>
-    protected static tbCorrida Elegir()
+    protected tbCorrida Elegir()
     {
         var vista = new CorridasViewModel();
         var corrida = vista.CargaCorridas(1, 39, DateTime.Today.AddDays(1)).GetAwaiter().GetResult()[0];
-        Assert.True(vista.EnviarCorrida(corrida));
+        Assert.True(vista.EnviarCorrida(corrida, Sel));
         return corrida;
     }
 

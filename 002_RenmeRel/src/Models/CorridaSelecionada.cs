@@ -2,12 +2,12 @@ namespace RenmeRel.Models;
 
 public class CorridaSelecionada
 {
-    private static tbCorrida eventoSeleccionado;
-    private static decimal precioAdulto;
-    private static decimal precioInapam;
-    private static decimal precioNino;
-    private static DatosCompra compra;
-    private static int keyRandom;
+    private tbCorrida eventoSeleccionado;
+    private decimal precioAdulto;
+    private decimal precioInapam;
+    private decimal precioNino;
+    private DatosCompra compra;
+    private int keyRandom;
 
     public tbCorrida EventoSeleccionado
     {

@@ -667,9 +667,8 @@ namespace RenmeRel.Pages
                 // The alert cannot be dismissed by clicking outside, so the release and navigation
                 // wait until the user presses Aceptar.
                 await MandaMensaje("Se Terminó el tiempo para realizar su compra, intente de nuevo");
-                // EliminaReservac is async void, so LimpiarTimer starts without waiting for the
-                // release to finish.
-                EliminaReservac();
+                // The release finishes before LimpiarTimer puts up the start page.
+                await EliminaReservac();
                 LimpiarTimer();
             }
         }
@@ -697,7 +696,7 @@ namespace RenmeRel.Pages
         /// <summary>
         /// Releases every seat reserved for selCorrida. Failures are ignored.
         /// </summary>
-        private async void EliminaReservac()
+        private async Task EliminaReservac()
         {
             try
             {
@@ -971,7 +970,7 @@ namespace RenmeRel.Pages
                     // was drawn is refused.
                     await AsientoOcupados();
 
-                    if (ListaBoletos != null)
+                    if (ListOcupados != null)
                     {
                         nbanOcu = BuscaOcupado(nNum);
 
@@ -1071,7 +1070,7 @@ namespace RenmeRel.Pages
             {
                 await AsientoOcupados();
 
-                if (ListaBoletos != null)
+                if (ListOcupados != null)
                 {
                     //Vuelvo a revisar que no le hayan ganado ese asiento mientras elegia
                     foreach (var item in ListSelec)
@@ -1230,6 +1229,7 @@ namespace RenmeRel.Pages
             try
             {
                 ListOcupados = await Asi.ListaVendidos(selCorrida);
+                nNumAsi = 0; nNumAsi2 = 2;
                 StateHasChanged();
             }
             catch (Exception)

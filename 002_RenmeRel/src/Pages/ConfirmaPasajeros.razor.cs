@@ -300,10 +300,10 @@ namespace RenmeRel.Pages
                 timer.Enabled = false;
                 App.Timer_Venta = TimeOnly.Parse("00:00");
                 // The message is awaited first, so the holds are released and the app navigates
-                // only after the buyer closes the dialog. EliminaReservac and LimpiarTimer are
-                // async void and are not awaited, so both start without waiting for each other.
+                // only after the buyer closes the dialog. LimpiarTimer starts once the holds are
+                // released.
                 await MandaMensaje("Se Terminó el tiempo para realizar su compra, intente de nuevo");
-                EliminaReservac();
+                await EliminaReservac();
                 LimpiarTimer();
             }
         }
@@ -327,12 +327,12 @@ namespace RenmeRel.Pages
             }
 
         }
-        async void EliminaReservac()
+        async Task EliminaReservac()
         {
             try
             {
                 // Any exception from releasing the holds is swallowed, and the user is not told.
-                EliminaReserva.EliminaReserva(selCorrida);
+                await EliminaReserva.EliminaReserva(selCorrida);
 
             }
             catch (Exception)

@@ -43,7 +43,11 @@ namespace RenmeRel.Pages
                 builder.CloseElement();
                 builder.CloseElement();
             }
-            else if (ListaCorridas == null || ListaCorridas.Count == 0)
+            else if (ListaCorridas == null)
+            {
+                builder.AddMarkupContent(32, "<div class=\"row\"><div class=\"col-12 text-center\"><p class=\"h3\" style=\"color: #E40808;\">No hay conexión, Intente mas tarde</p></div></div>");
+            }
+            else if (ListaCorridas.Count == 0)
             {
                 builder.AddMarkupContent(8, "<div class=\"row\"><div class=\"col-12 text-center\"><p class=\"h3\" style=\"color: #E40808;\">No hay corridas disponibles para ese día</p></div></div>");
             }
@@ -96,7 +100,7 @@ namespace RenmeRel.Pages
 
         async Task SeleccionaCorrida(tbCorrida corrida)
         {
-            if (CorridasView.EnviarCorrida(corrida))
+            if (CorridasView.EnviarCorrida(corrida, selCorrida))
             {
                 await CorridasView.InsertaReservaTime(selCorrida);
                 navManager.NavigateTo("/Asientos");

@@ -38,26 +38,25 @@ namespace RenmeRel.Pages
             __builder.AddMarkupContent(1, "<div><h3>Prueba</h3></div>\r\n    ");
             __builder.OpenElement(2, "button");
             __builder.AddAttribute(3, "class", "btn btn-primary");
-            // The handler is a plain Action over an async void method, so the callback finishes at
-            // the first await inside CreatePDF and the page is not told when the PDF is done.
-            __builder.AddAttribute(4, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new Action(CreatePDF)));
+            // Genera awaits CreatePDF, so an error while writing the PDF reaches its catch.
+            __builder.AddAttribute(4, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Genera));
             __builder.AddContent(5, "Create PDF");
             __builder.CloseElement();
             __builder.CloseElement();
         }
 
-        private void Genera()
+        private async Task Genera()
         {
             try
             {
-                CreatePDF();
+                await CreatePDF();
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Error: " + ex.Message);
             }
         }
-        private async void CreatePDF()
+        private async Task CreatePDF()
         {
             var LocalData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
 
@@ -177,9 +176,8 @@ namespace RenmeRel.Pages
                                 }
 
                                 // New tables are built on each pass because their contents differ
-                                // by seat number. The images, the newline paragraph and the
-                                // separator cell are single objects that are added again on every
-                                // page.
+                                // by seat number. The images and the newline paragraph are single
+                                // objects that are added again on every page.
                                 Table header_body = new Table(UnitValue.CreatePercentArray(3)).UseAllAvailableWidth();
                                 Table header_body_two = new Table(UnitValue.CreatePercentArray(2)).UseAllAvailableWidth();
                                 Table body = new Table(UnitValue.CreatePercentArray(3)).UseAllAvailableWidth();
@@ -191,11 +189,10 @@ namespace RenmeRel.Pages
                                 Paragraph div = new Paragraph();
 
                                 //Numero de asiento
-                                Cell cellImage = new Cell().Add(image_img_talvirio).SetVerticalAlignment(VerticalAlignment.MIDDLE).SetMinWidth(260).SetMinHeight(100).SetBorder(Border.NO_BORDER);
+                                Cell cellImage = new Cell().Add(image_img_talvirio).SetVerticalAlignment(VerticalAlignment.MIDDLE).SetMinWidth(240).SetMinHeight(100).SetBorder(Border.NO_BORDER);
                                 strAsiento = new Paragraph("Asiento No. " + i).SetFontSize(25).SetTextAlignment(TextAlignment.CENTER).SetFont(font);
-                                // The minimum widths 260, 200 and 100 add up to 560 points, which
-                                // is wider than the 540 points left between iText's default
-                                // 36-point margins.
+                                // The minimum widths 240, 200 and 100 add up to the 540 points
+                                // left between iText's default 36-point margins.
                                 Cell cellNAsiento = new Cell().SetMinWidth(200).Add(divAsiento.Add(strAsiento)).SetVerticalAlignment(VerticalAlignment.MIDDLE).SetFontColor(WebColors.GetRGBColor("#253751")).SetTextAlignment(TextAlignment.RIGHT).SetBorder(Border.NO_BORDER);
 
                                 Cell cellNDivision = new Cell().SetMinWidth(100).Add(image_asiento_img).SetVerticalAlignment(VerticalAlignment.MIDDLE).SetPaddingLeft(15).SetBorder(Border.NO_BORDER).SetTextAlignment(TextAlignment.LEFT);
@@ -249,8 +246,8 @@ namespace RenmeRel.Pages
                                 
 
                                 Cell cellLblVendido = new Cell().Add(new Paragraph("Adulto").SetFontSize(20).SetFontColor(WebColors.GetRGBColor("#253751"))).SetMinWidth(250).SetBorder(Border.NO_BORDER);
-                                // One separator cell object is added once to body and twice to
-                                // body_two.
+                                // A cell takes the row and column of the place it is added to, so
+                                // each place gets a separator cell of its own.
                                 Cell cellSeparador = new Cell().Add(new Paragraph("\n")).SetBorder(Border.NO_BORDER);
                                 Cell cellLblHora = new Cell().Add(new Paragraph("Hora:").SetFontSize(20).SetFontColor(WebColors.GetRGBColor("#253751"))).SetMinWidth(250).SetFont(font).SetBorder(Border.NO_BORDER);
                                 Cell cellTxtHora = new Cell().Add(new Paragraph("13:00").SetFontSize(20).SetFontColor(WebColors.GetRGBColor("#253751"))).SetMinWidth(250).SetBorder(Border.NO_BORDER);
@@ -280,9 +277,9 @@ namespace RenmeRel.Pages
                                 Cell cellGracias = new Cell().Add(new Paragraph("Gracias por su Compra").SetFontSize(20).SetFontColor(WebColors.GetRGBColor("#253751"))).SetMinWidth(250).SetFont(font).SetTextAlignment(TextAlignment.CENTER).SetBorder(Border.NO_BORDER);
 
                                 body_two.AddCell(cellBoletoType);
-                                body_two.AddCell(cellSeparador);
+                                body_two.AddCell(new Cell().Add(new Paragraph("\n")).SetBorder(Border.NO_BORDER));
                                 body_two.AddCell(cellConsederaciones);
-                                body_two.AddCell(cellSeparador);
+                                body_two.AddCell(new Cell().Add(new Paragraph("\n")).SetBorder(Border.NO_BORDER));
                                 body_two.AddCell(cellGracias);
 
                                 LineSeparator separator = new LineSeparator(new SolidLine());

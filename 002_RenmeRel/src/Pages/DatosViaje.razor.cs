@@ -526,7 +526,7 @@ namespace RenmeRel.Pages
                 if (ListNodosOrigen.Count > 0)
                 {
                     // Destinations depend on the origin, so picking an origin resets the
-                    // destination label and list.
+                    // chosen destination, its label and list.
                     LimpiaDestino();
                     ListaOrigen = ListNodosOrigen.Where(x => x.nCveNod == nIdOrigen).ToList();
 
@@ -577,6 +577,8 @@ namespace RenmeRel.Pages
         void LimpiaDestino()
         {
             ListaDestino.Clear();
+            nIdDestino = 0;
+            selCorrida.NodoDestinoSeleccionado = 0;
             cIdDestino = "Destino";
             this.StateHasChanged();
         }

@@ -434,8 +434,9 @@ namespace RenmeRel.Pages
                 // Awaited, so the seats are released and navigation starts only after the user
                 // accepts the message.
                 await MandaMensaje("Se Terminó el tiempo para realizar su compra, intente de nuevo");
-                // Releases the seats held on selCorrida, only after the countdown has expired.
-                EliminaReservac();
+                // Releases the seats held on selCorrida, only after the countdown has expired, and
+                // before the start page is put up.
+                await EliminaReservac();
                 LimpiarTimer();
             }
         }
@@ -472,13 +473,13 @@ namespace RenmeRel.Pages
 
         EliminaReservaciones EliminaReserva = new EliminaReservaciones();
 
-        async void EliminaReservac()
+        async Task EliminaReservac()
         {
             try
             {
                 // Both calls share one try, so if the first throws the second is skipped.
-                EliminaReserva.EliminaReserva(selCorrida);
-                EliminaReserva.EliminaReservaTime(selCorrida);
+                await EliminaReserva.EliminaReserva(selCorrida);
+                await EliminaReserva.EliminaReservaTime(selCorrida);
             }
             catch (Exception e)
             {
@@ -587,9 +588,13 @@ namespace RenmeRel.Pages
                     selCorrida.Compra.Telefono = cTelefono;
 
                     //Realizo el pago y guardo la respuesta en una variable para verificar si fue exitoso
+                    // The countdown stops while the card is charged, so expiry cannot release the
+                    // seats of a charge that goes through; it resumes if the charge fails.
+                    timer.Stop();
                     await Cargando();
 
-                    // When this returns false, Pago.cMensa holds the text shown to the user.
+                    // When this returns false, Pago.cMensa holds the text shown to the user. When it
+                    // returns true, Pago.cMensa tells what failed after the charge, if anything.
                     bool isSucceeded = await Pago.EjecutaPagar(selCorrida, _config);
 
                     nExito = isSucceeded;
@@ -601,6 +606,8 @@ namespace RenmeRel.Pages
                         // Awaited, so the ticket document opens only after the user accepts the
                         // confirmation.
                         await MandaMensajeConfir(cMensa);
+                        if (Pago.cMensa != "")
+                            await MandaMensaje(Pago.cMensa);
                         Limpiar();
                     }
                     else
@@ -618,6 +625,7 @@ namespace RenmeRel.Pages
                         nRecarga = false;
                         IsLoading = false;
                         isDisabled = false;
+                        timer.Start();
                         // The renderer does not redraw after the later awaited steps of this async
                         // void handler. This call is what hides the loader and re-enables Pagar
                         // after a failed charge.
@@ -635,7 +643,13 @@ namespace RenmeRel.Pages
             }
             catch(Exception e)
             {
-                              
+                // An error clears the loader, re-enables Pagar, resumes the countdown and is shown.
+                nRecarga = false;
+                IsLoading = false;
+                isDisabled = false;
+                timer.Start();
+                StateHasChanged();
+                MandaMensaje(e.Message);
             }
         }
 
@@ -737,9 +751,8 @@ namespace RenmeRel.Pages
         {
             try
             {
-                // Stops the countdown after a confirmed charge so expiry can no longer release
-                // seats that were just paid for. Until this point the timer keeps running through
-                // the 8-second wait and the charge.
+                // Keeps the countdown, stopped since the charge began, stopped after a confirmed
+                // charge so expiry can no longer release seats that were just paid for.
                 timer.Stop();
                 timer.Enabled = false;
                 // Pins the shared hold time at zero so no later page resumes this countdown.

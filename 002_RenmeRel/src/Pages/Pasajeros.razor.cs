@@ -331,7 +331,7 @@ namespace RenmeRel.Pages
                 // The reservation is released and the app returns home only after the alert has
                 // closed.
                 await MandaMensaje("Se Terminó el tiempo para realizar su compra, intente de nuevo");
-                EliminaReservac();
+                await EliminaReservac();
                 LimpiarTimer();
             }
         }
@@ -349,11 +349,11 @@ namespace RenmeRel.Pages
             catch (Exception)
             { }
         }
-        private async void EliminaReservac()
+        private async Task EliminaReservac()
         {
             try
             {
-                EliminaReserva.EliminaReserva(selCorrida);
+                await EliminaReserva.EliminaReserva(selCorrida);
             }
             catch (Exception)
             { }
@@ -562,11 +562,11 @@ namespace RenmeRel.Pages
                     }
                     else
                     {
-                        IsValCor = true;
-                        IsValCorAlt = true;
+                        IsValCor = PasajeView.ValidaFormatoEmail(cCorreo);
+                        IsValCorAlt = IsValCor;
                         // When returning with an address already stored, the confirmation field is
-                        // prefilled with it and both fields count as valid, so the user need not
-                        // retype them.
+                        // prefilled with it and both fields take its format check, so the user need
+                        // not retype a valid one.
                         cEmaAlt2 = selCorrida.Compra.Email;
                     }
                 }

@@ -136,7 +136,9 @@ namespace RenmeRel.Services
                             // symbol and separators on the ticket follow the phone settings.
                             string Costo = String.Format("{0:C}", boleto.nPrecio);
 
-                            if (iteracion > nCanBol)
+                            // Every ticket after the first starts on a new page, under its own
+                            // header and above its own footer.
+                            if (iteracion > 0)
                                 document.Add(new AreaBreak(AreaBreakType.NEXT_PAGE));
 
                             
@@ -161,7 +163,8 @@ namespace RenmeRel.Services
                             Cell CellIzq = new Cell();//Celda-Borde Izq
                             CellIzq.Add(image_img_talvirio);//Imagen Talvirio izquierda header
                             CellIzq.SetVerticalAlignment(VerticalAlignment.MIDDLE);
-                            CellIzq.SetMinWidth(260);
+                            // 240 + 200 + 100 fills the 540 points between the page margins.
+                            CellIzq.SetMinWidth(240);
                             CellIzq.SetMinHeight(100);
                             CellIzq.SetBorder(Border.NO_BORDER);
 
@@ -394,7 +397,7 @@ namespace RenmeRel.Services
                             // Left zero-padding of the folio suffix to 7 characters. If the folio
                             // has no '-', the suffix is empty and becomes "0000000". If the suffix
                             // is longer than 7, restar is negative, new string throws, and the
-                            // catch below ends the run before document.Close.
+                            // run ends before document.Close with the error passed on.
                             int restar = 7 - desgloseBoleto.Length;
                             string popco = new string('0', restar); //Cadena del faltante
 
@@ -457,8 +460,9 @@ namespace RenmeRel.Services
             catch (Exception ex)
             {
                 // An exception from any step, including asset loading and the padding above, stops
-                // the run here and is not rethrown.
+                // the run here and reaches the caller, so no incomplete file is taken for the ticket.
                 var exp = ex.Message;
+                throw;
             }
         }
     }

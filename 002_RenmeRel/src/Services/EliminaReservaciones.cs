@@ -15,38 +15,38 @@ namespace RenmeRel.Services
             
             var login = new
             {
-                Username = "taquilla@ventas.example",
-                Password = "PASSWORD_PLACEHOLDER"
+                Username = App._Config["Cuentas:Taquilla:Usuario"],
+                Password = App._Config["Cuentas:Taquilla:Clave"]
                 
             };
 
             Uri apiEndpoint = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
             var jsonContent = JsonConvert.SerializeObject(login);
             var stringContent = new StringContent(jsonContent, System.Text.Encoding.UTF8, "application/json");
-            HttpClient httpClient = new HttpClient();
-            HttpResponseMessage response = httpClient.PostAsync(apiEndpoint, stringContent).Result;
+            using HttpClient httpClient = new HttpClient();
+            HttpResponseMessage response = await httpClient.PostAsync(apiEndpoint, stringContent);
 
             if (response.IsSuccessStatusCode)
             {
-                var respuesta = response.Content.ReadAsStringAsync().Result;
+                var respuesta = await response.Content.ReadAsStringAsync();
 
                 User reg = JsonConvert.DeserializeObject<User>(respuesta);
 
                 string tkn = reg.token;
 
-                var httpClient1 = new HttpClient();
+                using var httpClient1 = new HttpClient();
                 httpClient1.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                 httpClient1.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
 
 
                 string filterinsert = "EndPointVentasTaquilla/api/AsientosEnLinea/" + selCorrida.KeyRandom.ToString();
-                HttpResponseMessage responseinsert2 = httpClient1.GetAsync(filterinsert).Result;
+                HttpResponseMessage responseinsert2 = await httpClient1.GetAsync(filterinsert);
                 
 
                 if (responseinsert2.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     //ELIMINO RESERVACIONES
-                    var respons = responseinsert2.Content.ReadAsStringAsync().Result;
+                    var respons = await responseinsert2.Content.ReadAsStringAsync();
 
                     List<AsientosOcupados> regs = JsonConvert.DeserializeObject<List<AsientosOcupados>>(respons);
 
@@ -54,12 +54,12 @@ namespace RenmeRel.Services
                     {
                         foreach (AsientosOcupados re in regs)
                         {
-                            var httpClient3 = new HttpClient();
+                            using var httpClient3 = new HttpClient();
                             httpClient3.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
 
                             string deleteUri = App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/TbReservaciones/" + re.Corrida.ToString() + "/" + re.Asiento.ToString() + "/" + selCorrida.KeyRandom.ToString();
 
-                            HttpResponseMessage responsedel = httpClient3.DeleteAsync(deleteUri).Result;
+                            HttpResponseMessage responsedel = await httpClient3.DeleteAsync(deleteUri);
 
                         }
 
@@ -69,20 +69,20 @@ namespace RenmeRel.Services
             }
         }
 
-        public async void EliminaReservaTime(CorridaSelecionada selCorrida)
+        public async Task EliminaReservaTime(CorridaSelecionada selCorrida)
         {
             
             var login = new
             {
-                Username = "taquilla@ventas.example",
-                Password = "PASSWORD_PLACEHOLDER"
+                Username = App._Config["Cuentas:Taquilla:Usuario"],
+                Password = App._Config["Cuentas:Taquilla:Clave"]
                 
             };
 
             Uri apiEndpoint = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
             var jsonContent = JsonConvert.SerializeObject(login);
             var stringContent = new StringContent(jsonContent, System.Text.Encoding.UTF8, "application/json");
-            HttpClient httpClient = new HttpClient();
+            using HttpClient httpClient = new HttpClient();
             HttpResponseMessage response = await httpClient.PostAsync(apiEndpoint, stringContent);
 
             if (response.IsSuccessStatusCode)
@@ -94,13 +94,13 @@ namespace RenmeRel.Services
 
                 string tkn = reg.token;
 
-                var httpClient1 = new HttpClient();
+                using var httpClient1 = new HttpClient();
                 httpClient1.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                 httpClient1.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", tkn);
 
 
                 string filterinsert = "EndPointVentasTaquilla/api/tbReservaTime/" + selCorrida.KeyRandom.ToString();
-                HttpResponseMessage responseinsert2 = httpClient1.GetAsync(filterinsert).Result;
+                HttpResponseMessage responseinsert2 = await httpClient1.GetAsync(filterinsert);
 
 
                 if (responseinsert2.StatusCode == System.Net.HttpStatusCode.OK)

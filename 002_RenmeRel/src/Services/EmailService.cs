@@ -45,7 +45,8 @@ namespace RenmeRel.Services
 
             }catch (Exception)
             {
-
+                // The caller is told that the mail did not go out.
+                throw;
             }
 
         }

@@ -115,7 +115,7 @@ namespace RenmeRel.ViewModels
                     cPunDes = ls[0].PuntosAntes;
                 }
             }
-            Login login = new Login("usuario@example.com", "<PASSWORD>");
+            Login login = new Login(App._Config["Cuentas:Asientos:Usuario"], App._Config["Cuentas:Asientos:Clave"]);
 
             Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
@@ -124,7 +124,7 @@ namespace RenmeRel.ViewModels
 
             try
             {
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
 
                 HttpResponseMessage response = client.PostAsync(uriLogin, contentL).Result;
                 if (response.IsSuccessStatusCode == true)
@@ -137,7 +137,7 @@ namespace RenmeRel.ViewModels
 
                    
 
-                    var clientReq = new HttpClient
+                    using var clientReq = new HttpClient
                     {
                         BaseAddress = new Uri(App._Config["Servidores:Ventas"]),
                     };
@@ -222,7 +222,6 @@ namespace RenmeRel.ViewModels
                                 nBoleto = 0,
                                 cBoleto = string.Empty
                             };
-                        ListSelec.Add(Agregar);
 
                         tbReservaciones reserva = new tbReservaciones
                         {
@@ -235,14 +234,14 @@ namespace RenmeRel.ViewModels
                             nNumAsi = Asie
                         };
 
-                        Login login = new Login("usuario@example.com", "<PASSWORD>");
+                        Login login = new Login(App._Config["Cuentas:Asientos:Usuario"], App._Config["Cuentas:Asientos:Clave"]);
 
                         Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
                         string jsonLogin = JsonConvert.SerializeObject(login);
                         StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
 
-                        HttpClient client = new HttpClient();
+                        using HttpClient client = new HttpClient();
                         HttpResponseMessage response = await client.PostAsync(uriLogin, contentL);
                         if (response.IsSuccessStatusCode == true)
                         {
@@ -252,7 +251,7 @@ namespace RenmeRel.ViewModels
 
                             string token = result.token;
 
-                            HttpClient cliente = new HttpClient();
+                            using HttpClient cliente = new HttpClient();
 
                             Uri uriReserva = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/TbReservaciones");
 
@@ -262,8 +261,10 @@ namespace RenmeRel.ViewModels
                             cliente.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                             HttpResponseMessage reservacionRes = await cliente.PostAsync(uriReserva, contentReserva);
 
+                            // The seat joins the selection only once the server holds it.
                             if (reservacionRes.IsSuccessStatusCode == true)
                             {
+                                ListSelec.Add(Agregar);
                                 selCorrida.Compra.Boletos.Add(Agregar);
                                 TotalCompra = selCorrida.Compra.GetTotalCompra();
                             }
@@ -284,14 +285,14 @@ namespace RenmeRel.ViewModels
             bool nbanRes = false;
             try
             {
-                Login login = new Login("usuario@example.com", "<PASSWORD>");
+                Login login = new Login(App._Config["Cuentas:Asientos:Usuario"], App._Config["Cuentas:Asientos:Clave"]);
 
                 Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
                 string jsonLogin = JsonConvert.SerializeObject(login);
                 StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
 
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 HttpResponseMessage response = await client.PostAsync(uriLogin, contentL);
                 if (response.IsSuccessStatusCode == true)
                 {
@@ -301,7 +302,7 @@ namespace RenmeRel.ViewModels
 
                     string token = result.token;
 
-                    var clientReq = new HttpClient
+                    using var clientReq = new HttpClient
                     {
                         BaseAddress = new Uri(App._Config["Servidores:Ventas"]),
                     };
@@ -334,14 +335,14 @@ namespace RenmeRel.ViewModels
         public bool EliminaReserva(CorridaSelecionada selCorrida)
         {
             bool nban = false;
-            Login login = new Login("usuario@example.com", "<PASSWORD>");
+            Login login = new Login(App._Config["Cuentas:Asientos:Usuario"], App._Config["Cuentas:Asientos:Clave"]);
 
             Uri uriLogin = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
 
             string jsonLogin = JsonConvert.SerializeObject(login);
             StringContent contentL = new StringContent(jsonLogin, Encoding.UTF8, "application/json");
 
-            HttpClient client = new HttpClient();
+            using HttpClient client = new HttpClient();
             HttpResponseMessage response = client.PostAsync(uriLogin, contentL).Result;
             if (response.IsSuccessStatusCode == true)
             {
@@ -351,7 +352,7 @@ namespace RenmeRel.ViewModels
 
                 string token = result.token;
 
-                var clientReq = new HttpClient
+                using var clientReq = new HttpClient
                 {
                     BaseAddress = new Uri(App._Config["Servidores:Ventas"]),
                 };
@@ -370,7 +371,7 @@ namespace RenmeRel.ViewModels
                     {
                         selCorrida.Compra.Boletos.Clear();
 
-                        HttpClient cliente = new HttpClient();
+                        using HttpClient cliente = new HttpClient();
 
                         foreach (var item in listaOcu)
                         {

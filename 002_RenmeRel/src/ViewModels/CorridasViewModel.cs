@@ -44,6 +44,8 @@ namespace RenmeRel.ViewModels
         {
             try
             {
+                // Each search starts empty, so no earlier search's runs are returned for it.
+                ListaCorridasFiltro = new List<tbCorrida>();
                 DateTime dtAhora = dtFecSel.Date;
                 DateTime dtMan = dtFecSel.Date.AddDays(1);
                 DateTime dtHora = DateTime.Now.AddHours(1).AddMinutes(30);
@@ -171,7 +173,8 @@ namespace RenmeRel.ViewModels
             }
             catch (Exception ex)
             {
-
+                // A failed search gives null, which the caller shows as no connection.
+                ListaCorridasFiltro = null;
             }
             return ListaCorridasFiltro;
         }
@@ -263,8 +266,8 @@ namespace RenmeRel.ViewModels
             }
             var loginData = new
             {
-                email = "usuario@ventas.example",
-                password = "<PASSWORD>"
+                email = App._Config["Cuentas:Corridas:Usuario"],
+                password = App._Config["Cuentas:Corridas:Clave"]
             };
 
             var loginUri = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
@@ -280,7 +283,7 @@ namespace RenmeRel.ViewModels
                     User user = JsonConvert.DeserializeObject<User>(responseData);
                     string authToken = user.token;
 
-                    HttpClient client2 = new HttpClient();
+                    using HttpClient client2 = new HttpClient();
                     client2.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                     client2.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
                     string requestUri = "EndPointVentasTaquilla/api/AsientosEnLinea/" + dhorevn.ToString("dd-MM-yyyy") + "/" +
@@ -309,14 +312,14 @@ namespace RenmeRel.ViewModels
             }
             catch (Exception ex)
             {
-                return nDisponibles;
+                // The seats could not be counted; the search fails rather than show the run full.
+                throw;
             }
         }
 
-        public bool EnviarCorrida(tbCorrida corridaSeleccionada)
+        public bool EnviarCorrida(tbCorrida corridaSeleccionada, CorridaSelecionada selCor)
         {
             bool resultado = false;
-            CorridaSelecionada selCor = new CorridaSelecionada();
             try
             {
                 if (corridaSeleccionada != null)
@@ -357,13 +360,13 @@ namespace RenmeRel.ViewModels
 
                 var loginData = new
                 {
-                    email = "usuario@ventas.example",
-                    password = "<PASSWORD>"
+                    email = App._Config["Cuentas:Corridas:Usuario"],
+                    password = App._Config["Cuentas:Corridas:Clave"]
                 };
                 var loginUri = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/user/login");
                 string jsonString = JsonConvert.SerializeObject(loginData);
                 var content = new StringContent(jsonString, System.Text.Encoding.UTF8, "application/json");
-                HttpClient client1 = new HttpClient();
+                using HttpClient client1 = new HttpClient();
                 var response = await client1.PostAsync(loginUri, content);
                 if (response.IsSuccessStatusCode)
                 {
@@ -371,15 +374,15 @@ namespace RenmeRel.ViewModels
                     User user = JsonConvert.DeserializeObject<User>(responseData);
                     string authToken = user.token;
 
-                    HttpClient client2 = new HttpClient();
+                    using HttpClient client2 = new HttpClient();
                     client2.BaseAddress = new Uri(App._Config["Servidores:Ventas"]);
                     client2.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
                     string requestUri = "EndPointVentasTaquilla/api/tbReservaTime/" + selCorrida.KeyRandom.ToString();
 
-                    var response1 = client2.GetAsync(requestUri).Result;
+                    var response1 = await client2.GetAsync(requestUri);
                     if (response1.StatusCode != System.Net.HttpStatusCode.OK)
                     {
-                        var crear = new HttpClient();
+                        using var crear = new HttpClient();
                         var crearuri = new Uri(App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/tbReservaTime");
                         string crearString = JsonConvert.SerializeObject(reservaTime);
                         var req = new StringContent(crearString, System.Text.Encoding.UTF8, "application/json");

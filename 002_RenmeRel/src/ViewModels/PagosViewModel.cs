@@ -13,7 +13,8 @@ namespace RenmeRel.ViewModels
 
         /// <summary>
         /// Charges the purchase to the card; when paid, records each ticket and the payment on the
-        /// tickets server, writes the ticket PDF and mails it. False with cMensa when not paid.
+        /// tickets server, writes the ticket PDF and mails it. False with cMensa when not paid; true
+        /// when paid, with cMensa telling what failed after the charge, if anything.
         /// </summary>
         public async Task<bool> EjecutaPagar(CorridaSelecionada selCorrida, IConfiguration _config)
         {
@@ -21,6 +22,8 @@ namespace RenmeRel.ViewModels
             tbCorrida corrida = selCorrida.EventoSeleccionado;
             decimal total = compra.GetTotalCompra();
             string cViaje = corrida.cNomNod + " - " + corrida.cNomDes;
+            bool pagado = false;
+            cMensa = "";
             try
             {
                 ClienteConecta conecta = new ClienteConecta(_config["Conekta:ApiKey"]);
@@ -30,6 +33,7 @@ namespace RenmeRel.ViewModels
                     cMensa = cargo.Mensaje;
                     return false;
                 }
+                pagado = true;
                 compra.Id_Orden = cargo.Id;
                 compra.FechaHora = DateTime.Now;
 
@@ -100,7 +104,7 @@ namespace RenmeRel.ViewModels
             catch (Exception ex)
             {
                 cMensa = ex.Message;
-                return false;
+                return pagado;
             }
         }
     }

@@ -18,10 +18,10 @@ namespace RenmeRel.ViewModels
             List<tbVersionsApp> Lstversions = new List<tbVersionsApp>();
             try
             {
-                var httpClientVersions = new HttpClient();
+                using var httpClientVersions = new HttpClient();
                 httpClientVersions.BaseAddress = new Uri(App._Config["Servidores:Boletos"]);
                 var JsonUrlVersion = "api_ventasap/versionesapp/";
-                HttpResponseMessage respuesta = httpClientVersions.GetAsync(JsonUrlVersion).Result;
+                using HttpResponseMessage respuesta = httpClientVersions.GetAsync(JsonUrlVersion).Result;
                 
                 // Only an exact 200 counts; any other status returns the empty list.
                 if (respuesta.StatusCode == HttpStatusCode.OK)
