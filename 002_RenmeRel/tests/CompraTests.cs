@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.DependencyInjection;
 using RenmeRel.Models;
 using RenmeRel.Pages;
+using RenmeRel.ViewModels;
 
 namespace RenmeRel.Tests;
 
@@ -18,6 +19,8 @@ public class CompraTests : Prueba
     public void Corridas_lista_las_del_dia_con_asientos_libres_y_al_elegir_aparta_la_sesion()
     {
         var primera = Elegir();
+        // Another browser's buyer, with a selection of its own.
+        var otro = Services.CreateScope().ServiceProvider.GetRequiredService<CorridaSelecionada>();
         Apartar(primera, 5);
         Sel.NodoOrigenSeleccionado = 1;
         Sel.NodoDestinoSeleccionado = 39;
@@ -31,7 +34,32 @@ public class CompraTests : Prueba
         cut.FindAll("div.corrida")[0].Click();
         Esperar(() => Uri.EndsWith("/Asientos"));
         Assert.Equal(primera.nCveCor, Sel.EventoSeleccionado.nCveCor);
+        Assert.Null(otro.EventoSeleccionado);
+        Assert.Null(otro.Compra);
         lock (Estado) Assert.True(Estado.Tiempos.ContainsKey(Llave));
+    }
+
+    [Theory]
+    [InlineData("Servidores:Boletos")]
+    [InlineData("Servidores:Ventas")]
+    public void Corridas_sin_conexion_lo_dice(string servidor)
+    {
+        var vista = new CorridasViewModel();
+        Assert.NotEmpty(vista.CargaCorridas(1, 39, DateTime.Today.AddDays(1)).Result);
+        string antes = App._Config[servidor];
+        App._Config[servidor] = "http://127.0.0.1:" + Entorno.PuertoLibre();
+        try
+        {
+            // The runs of the earlier search do not come back, nor runs with no seats counted.
+            Assert.Null(vista.CargaCorridas(1, 39, DateTime.Today.AddDays(1)).Result);
+            (Sel.NodoOrigenSeleccionado, Sel.NodoDestinoSeleccionado, Sel.FechaSeleccionada) = (1, 39, DateTime.Today.AddDays(1));
+            var cut = Pagina<Corridas>();
+            cut.WaitForAssertion(() => Assert.Contains("No hay conexión, Intente mas tarde", cut.Markup));
+        }
+        finally
+        {
+            App._Config[servidor] = antes;
+        }
     }
 
     [Fact]
@@ -73,6 +101,15 @@ public class CompraTests : Prueba
         Assert.Equal("images/Seleccionado.png", Imagen("02"));
     }
 
+    [Fact]
+    public async Task Asientos_no_toma_el_que_el_servidor_no_aparta()
+    {
+        var corrida = Elegir();
+        Apartar(corrida, 3, Otra, 1, 39);
+        Assert.Empty(await new AsientosViewModel().InsertaAsientos([], Sel, 3, 9));
+        Assert.Empty(Sel.Compra.Boletos);
+    }
+
     [Theory]
     [InlineData("", "ana@correo.mx", "ana@correo.mx", "Alguno de los asientos no tiene nombre")]
     [InlineData("Luis", "", "", "Escriba algun Correo")]
@@ -103,6 +140,17 @@ public class CompraTests : Prueba
             Assert.Equal([aviso], Avisos());
             Assert.Equal("http://localhost/", Uri);
         }
+    }
+
+    [Fact]
+    public void Pasajeros_revisa_el_correo_guardado()
+    {
+        Elegir();
+        Sel.Compra.Boletos.Add(Boleto(1, "Ana"));
+        Sel.Compra.Email = "ana@correo";
+        var cut = Pagina<Pasajeros>();
+        cut.FindAll("button").Single(b => b.TextContent == "Continuar").Click();
+        Assert.Equal(["Verifique el Correo"], Avisos());
     }
 
     [Fact]

@@ -35,10 +35,7 @@ static class Entorno
         var servidor = servidor::Servidor.ServidorVentas.Crear("http://127.0.0.1:0");
         await servidor.StartAsync();
         Estado = servidor.Services.GetRequiredService<Estado>();
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int puerto = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
+        int puerto = PuertoLibre();
         _ = global::Correo.ServidorCorreo.IniciarAsync(puerto, Correo, CancellationToken.None);
         string url = servidor.Urls.First();
         App._Config = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
@@ -52,6 +49,16 @@ static class Entorno
         }).Build();
         MauiPlatform.Plataforma.Instalar(typeof(App).Assembly, Path.Combine(AppContext.BaseDirectory, "Resources", "Raw"));
         MauiPlatform.Plataforma.Iniciar(new App());
+    }
+
+    /// <summary>A loopback port that nothing listens on.</summary>
+    public static int PuertoLibre()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int puerto = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return puerto;
     }
 }
 

@@ -79,6 +79,29 @@ public class InicioTests : Prueba
     }
 
     [Fact]
+    public void DatosViaje_busca_y_al_cambiar_el_origen_pide_otra_vez_el_destino()
+    {
+        var cut = Pagina<DatosViaje>();
+        void Punto(int boton, string nombre)
+        {
+            cut.FindAll("button.Selected")[boton].Click();
+            cut.FindAll("button.buttonOrig").Single(b => b.TextContent == nombre).Click();
+        }
+        void Buscar() => cut.FindAll("button.buttonInicio").Single(b => b.TextContent == "Buscar").Click();
+        Punto(0, "Cordoba");
+        Punto(1, "Xalapa");
+        cut.FindAll("button.buttonInicio").Single(b => b.TextContent == "Fecha").Click();
+        cut.FindAll("button").Single(b => b.TextContent.Trim() == "Aceptar").Click();
+        Punto(0, "Orizaba");
+        Buscar();
+        Assert.Equal(["Existen Datos por Seleccionar..."], Avisos());
+        Punto(1, "Xalapa");
+        Buscar();
+        cut.WaitForAssertion(() => Assert.EndsWith("/Corridas", Services.GetRequiredService<NavigationManager>().Uri));
+        Assert.Equal((40, 39, DateTime.Today), (Sel.NodoOrigenSeleccionado, Sel.NodoDestinoSeleccionado, Sel.FechaSeleccionada));
+    }
+
+    [Fact]
     public void DatosViaje_sin_fecha_avisa_y_no_busca()
     {
         var cut = Pagina<DatosViaje>();

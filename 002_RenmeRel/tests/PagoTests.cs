@@ -33,6 +33,10 @@ public class PagoTests : Prueba
         await new CreaPDF().CreatePDF(Sel, boletos);
 
         string texto = Texto(Path.Combine(Datos, App.Namepdf));
+        // One ticket a page.
+        using (var pdf = PdfDocument.Open(Path.Combine(Datos, App.Namepdf)))
+            Assert.Equal(boletos.Select(b => $"Asiento No. {b.nAsiento}"), pdf.GetPages().Select(p =>
+                string.Join("|", Regex.Matches(string.Join(" ", p.GetWords().Select(w => w.Text)), @"Asiento No\. \d+").Select(m => m.Value))));
         foreach (var b in boletos)
             foreach (string dato in new[] { $"Asiento No. {b.nAsiento}", b.cPasajero, $"PRECIO: {b.nPrecio:C}", $"Folio: {b.cBoleto}", b.cDescuento })
                 Assert.Contains(dato, texto);
@@ -106,6 +110,8 @@ public class PagoTests : Prueba
             lock (Estado) folio = Estado.UltimoFolio;
             foreach (string eml in Directory.GetFiles(Entorno.Correo, "*.eml")) File.Delete(eml);
             int modales = Modales.Count;
+            // The hold would run out during the charge: it does not release the seats being paid.
+            App.Timer_Venta = TimeOnly.Parse("00:00:03");
             Pagar(true);
             Esperar(() => Modales.Count > modales && Modales[^1] is VerPDF);
 
@@ -130,6 +136,28 @@ public class PagoTests : Prueba
         }
         finally
         {
+            ClienteConecta.AprobarCargos(false);
+        }
+    }
+
+    [Fact]
+    public void Pago_aprobado_sin_correo_lo_avisa_y_muestra_el_boleto()
+    {
+        ClienteConecta.AprobarCargos(true);
+        string puerto = App._Config["Email:Port"];
+        App._Config["Email:Port"] = Entorno.PuertoLibre().ToString();
+        try
+        {
+            int modales = Modales.Count;
+            Pagar(true);
+            Esperar(() => Modales.Count > modales && Modales[^1] is VerPDF);
+            Assert.Equal("Pago Realizado Correctamente", Avisos()[0]);
+            Assert.Equal(2, Avisos().Count);
+            lock (Estado) Assert.Equal(2, Estado.Ventas.Count);
+        }
+        finally
+        {
+            App._Config["Email:Port"] = puerto;
             ClienteConecta.AprobarCargos(false);
         }
     }
