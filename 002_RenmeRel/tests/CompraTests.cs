@@ -102,6 +102,15 @@ public class CompraTests : Prueba
     }
 
     [Fact]
+    public async Task Asientos_cobra_la_tarifa_anticipada_solo_en_su_busqueda()
+    {
+        await new CorridasViewModel().CargaCorridas(1, 39, DateTime.Today.AddDays(3));
+        Elegir();
+        await new AsientosViewModel().InsertaAsientos([], Sel, 1, 9);
+        Assert.Equal(9, Sel.Compra.Boletos.Single().nDescuento);
+    }
+
+    [Fact]
     public async Task Asientos_no_toma_el_que_el_servidor_no_aparta()
     {
         var corrida = Elegir();

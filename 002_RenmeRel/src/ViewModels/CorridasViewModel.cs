@@ -44,8 +44,10 @@ namespace RenmeRel.ViewModels
         {
             try
             {
-                // Each search starts empty, so no earlier search's runs are returned for it.
+                // Each search starts empty and with no advance-purchase fare, so neither the runs
+                // nor the fare of an earlier search carry over to it.
                 ListaCorridasFiltro = new List<tbCorrida>();
+                App.ncveDesAnt = 0;
                 DateTime dtAhora = dtFecSel.Date;
                 DateTime dtMan = dtFecSel.Date.AddDays(1);
                 DateTime dtHora = DateTime.Now.AddHours(1).AddMinutes(30);
