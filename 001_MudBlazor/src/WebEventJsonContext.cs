@@ -26,11 +26,11 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     /// registered on the options at runtime replaces the precompiled metadata. The built-in
     /// converter is used only when no such converter exists.
     /// </summary>
-    private JsonTypeInfo<bool> Create_Boolean(JsonSerializerOptions c)
+    private JsonTypeInfo<bool> Create_Boolean(JsonSerializerOptions options)
     {
-        if (!TryGetTypeInfoForRuntimeCustomConverter<bool>(c, out var info))
+        if (!TryGetTypeInfoForRuntimeCustomConverter<bool>(options, out var info))
         {
-            info = JsonMetadataServices.CreateValueInfo<bool>(c, JsonMetadataServices.BooleanConverter);
+            info = JsonMetadataServices.CreateValueInfo<bool>(options, JsonMetadataServices.BooleanConverter);
         }
         // The resolver is stamped even when a runtime converter supplied the info, so the result
         // is always attributed to this context.
@@ -43,21 +43,21 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     /// the attribute list expose properties of these primitive types. Each resolves through the
     /// same runtime-converter check.
     /// </summary>
-    private JsonTypeInfo<double> Create_Double(JsonSerializerOptions c)
+    private JsonTypeInfo<double> Create_Double(JsonSerializerOptions options)
     {
-        if (!TryGetTypeInfoForRuntimeCustomConverter<double>(c, out var info))
+        if (!TryGetTypeInfoForRuntimeCustomConverter<double>(options, out var info))
         {
-            info = JsonMetadataServices.CreateValueInfo<double>(c, JsonMetadataServices.DoubleConverter);
+            info = JsonMetadataServices.CreateValueInfo<double>(options, JsonMetadataServices.DoubleConverter);
         }
         info.OriginatingResolver = this;
         return info;
     }
 
-    private JsonTypeInfo<float> Create_Single(JsonSerializerOptions c)
+    private JsonTypeInfo<float> Create_Single(JsonSerializerOptions options)
     {
-        if (!TryGetTypeInfoForRuntimeCustomConverter<float>(c, out var info))
+        if (!TryGetTypeInfoForRuntimeCustomConverter<float>(options, out var info))
         {
-            info = JsonMetadataServices.CreateValueInfo<float>(c, JsonMetadataServices.SingleConverter);
+            info = JsonMetadataServices.CreateValueInfo<float>(options, JsonMetadataServices.SingleConverter);
         }
         info.OriginatingResolver = this;
         return info;
@@ -69,11 +69,10 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     /// is typed object, so the fast path cannot know its shape, and serialization always goes
     /// through the property metadata.
     /// </summary>
-    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.ChangeEventArgs> Create_ChangeEventArgs(JsonSerializerOptions c)
+    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.ChangeEventArgs> Create_ChangeEventArgs(JsonSerializerOptions options)
     {
         // Options is captured in the closure below so property metadata is built lazily against
         // the same options that created the type info.
-        var options = c;
         if (!TryGetTypeInfoForRuntimeCustomConverter<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(options, out var info))
         {
             JsonObjectInfoValues<global::Microsoft.AspNetCore.Components.ChangeEventArgs> objectInfo = new()
@@ -96,7 +95,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     /// Value is declared as object, so on deserialization it holds whatever the reader produces for
     /// an untyped slot rather than a specific CLR type.
     /// </summary>
-    private static JsonPropertyInfo[] ChangeEventArgsPropInit(JsonSerializerOptions c)
+    private static JsonPropertyInfo[] ChangeEventArgsPropInit(JsonSerializerOptions options)
     {
         var properties = new JsonPropertyInfo[1];
         JsonPropertyInfoValues<object?> info0 = new()
@@ -115,15 +114,14 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Value",
             JsonPropertyName = null
         };
-        properties[0] = JsonMetadataServices.CreatePropertyInfo(c, info0);
+        properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
         return properties;
     }
     #endregion ChangeEventArgs
 
     #region ClipboardEventArgs
-    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.ClipboardEventArgs> Create_ClipboardEventArgs(JsonSerializerOptions c)
+    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.ClipboardEventArgs> Create_ClipboardEventArgs(JsonSerializerOptions options)
     {
-        var options = c;
         if (!TryGetTypeInfoForRuntimeCustomConverter<global::Microsoft.AspNetCore.Components.Web.ClipboardEventArgs>(options, out var info))
         {
             JsonObjectInfoValues<global::Microsoft.AspNetCore.Components.Web.ClipboardEventArgs> objectInfo = new()
@@ -140,7 +138,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
         info.OriginatingResolver = this;
         return info;
     }
-    private static JsonPropertyInfo[] ClipboardEventArgsPropInit(JsonSerializerOptions c)
+    private static JsonPropertyInfo[] ClipboardEventArgsPropInit(JsonSerializerOptions options)
     {
         var properties = new JsonPropertyInfo[1];
         JsonPropertyInfoValues<string?> info0 = new()
@@ -159,7 +157,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Type",
             JsonPropertyName = null
         };
-        properties[0] = JsonMetadataServices.CreatePropertyInfo(c, info0);
+        properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
         return properties;
     }
     /// <summary>
@@ -184,9 +182,8 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     #endregion ClipboardEventArgs
 
     #region DataTransfer
-    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.DataTransfer> Create_DataTransfer(JsonSerializerOptions c)
+    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.DataTransfer> Create_DataTransfer(JsonSerializerOptions options)
     {
-        var options = c;
         if (!TryGetTypeInfoForRuntimeCustomConverter<global::Microsoft.AspNetCore.Components.Web.DataTransfer>(options, out var info))
         {
             JsonObjectInfoValues<global::Microsoft.AspNetCore.Components.Web.DataTransfer> objectInfo = new()
@@ -203,7 +200,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
         info.OriginatingResolver = this;
         return info;
     }
-    private static JsonPropertyInfo[] DataTransferPropInit(JsonSerializerOptions c)
+    private static JsonPropertyInfo[] DataTransferPropInit(JsonSerializerOptions options)
     {
         // The array length must equal the number of CreatePropertyInfo calls below. An unfilled
         // slot would be a null entry.
@@ -224,7 +221,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "DropEffect",
             JsonPropertyName = null
         };
-        properties[0] = JsonMetadataServices.CreatePropertyInfo(c, info0);
+        properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
         JsonPropertyInfoValues<string?> info1 = new()
         {
             IsProperty = true,
@@ -241,7 +238,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "EffectAllowed",
             JsonPropertyName = null
         };
-        properties[1] = JsonMetadataServices.CreatePropertyInfo(c, info1);
+        properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
         // Files is a string array, so it carries file names only, not file contents.
         JsonPropertyInfoValues<string[]?> info2 = new()
         {
@@ -259,7 +256,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Files",
             JsonPropertyName = null
         };
-        properties[2] = JsonMetadataServices.CreatePropertyInfo(c, info2);
+        properties[2] = JsonMetadataServices.CreatePropertyInfo(options, info2);
         // Items needs array metadata for DataTransferItem, which is why
         // Create_DataTransferItemArray exists alongside Create_DataTransferItem.
         JsonPropertyInfoValues<global::Microsoft.AspNetCore.Components.Web.DataTransferItem[]?> info3 = new()
@@ -278,7 +275,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Items",
             JsonPropertyName = null
         };
-        properties[3] = JsonMetadataServices.CreatePropertyInfo(c, info3);
+        properties[3] = JsonMetadataServices.CreatePropertyInfo(options, info3);
         JsonPropertyInfoValues<string[]?> info4 = new()
         {
             IsProperty = true,
@@ -295,7 +292,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Types",
             JsonPropertyName = null
         };
-        properties[4] = JsonMetadataServices.CreatePropertyInfo(c, info4);
+        properties[4] = JsonMetadataServices.CreatePropertyInfo(options, info4);
         return properties;
     }
     /// <summary>
@@ -316,7 +313,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             // The property name must be written before the nested handler runs. The handler emits
             // only a value: null, or an array.
             writer.WritePropertyName(PropName_Files);
-            // StringArraySerializeHandler is not shown here. It is assumed to follow the same rule
+            // StringArraySerializeHandler follows the same rule
             // as DataTransferItemArraySerializeHandler: null gives null, otherwise an array.
             StringArraySerializeHandler(writer, value.Files);
             writer.WritePropertyName(PropName_Items);
@@ -329,9 +326,8 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     #endregion DataTransfer
 
     #region DataTransferItem
-    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.DataTransferItem> Create_DataTransferItem(JsonSerializerOptions c)
+    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.DataTransferItem> Create_DataTransferItem(JsonSerializerOptions options)
     {
-        var options = c;
         if (!TryGetTypeInfoForRuntimeCustomConverter<global::Microsoft.AspNetCore.Components.Web.DataTransferItem>(options, out var info))
         {
             JsonObjectInfoValues<global::Microsoft.AspNetCore.Components.Web.DataTransferItem> objectInfo = new()
@@ -348,7 +344,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
         info.OriginatingResolver = this;
         return info;
     }
-    private static JsonPropertyInfo[] DataTransferItemPropInit(JsonSerializerOptions c)
+    private static JsonPropertyInfo[] DataTransferItemPropInit(JsonSerializerOptions options)
     {
         var properties = new JsonPropertyInfo[2];
         JsonPropertyInfoValues<string?> info0 = new()
@@ -367,7 +363,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Kind",
             JsonPropertyName = null
         };
-        properties[0] = JsonMetadataServices.CreatePropertyInfo(c, info0);
+        properties[0] = JsonMetadataServices.CreatePropertyInfo(options, info0);
         JsonPropertyInfoValues<string?> info1 = new()
         {
             IsProperty = true,
@@ -384,7 +380,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             PropertyName = "Type",
             JsonPropertyName = null
         };
-        properties[1] = JsonMetadataServices.CreatePropertyInfo(c, info1);
+        properties[1] = JsonMetadataServices.CreatePropertyInfo(options, info1);
         return properties;
     }
     /// <summary>
@@ -409,9 +405,9 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
     /// ObjectCreator is null because arrays are built from the collected elements during
     /// deserialization rather than from an empty instance.
     /// </summary>
-    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.DataTransferItem[]> Create_DataTransferItemArray(JsonSerializerOptions c)
+    private JsonTypeInfo<global::Microsoft.AspNetCore.Components.Web.DataTransferItem[]> Create_DataTransferItemArray(JsonSerializerOptions options)
     {
-        if (!TryGetTypeInfoForRuntimeCustomConverter<global::Microsoft.AspNetCore.Components.Web.DataTransferItem[]>(c, out var info))
+        if (!TryGetTypeInfoForRuntimeCustomConverter<global::Microsoft.AspNetCore.Components.Web.DataTransferItem[]>(options, out var info))
         {
             JsonCollectionInfoValues<global::Microsoft.AspNetCore.Components.Web.DataTransferItem[]> arrayInfo = new()
             {
@@ -420,7 +416,7 @@ internal sealed partial class WebEventJsonContext : JsonSerializerContext, IJson
             };
             // CreateArrayInfo takes the element type as its type argument, while the returned info
             // describes the array type.
-            info = JsonMetadataServices.CreateArrayInfo<global::Microsoft.AspNetCore.Components.Web.DataTransferItem>(c, arrayInfo);
+            info = JsonMetadataServices.CreateArrayInfo<global::Microsoft.AspNetCore.Components.Web.DataTransferItem>(options, arrayInfo);
             info.NumberHandling = default;
         }
         info.OriginatingResolver = this;
