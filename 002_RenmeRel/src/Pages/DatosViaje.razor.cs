@@ -336,7 +336,7 @@ namespace RenmeRel.Pages
                 // Every click writes date at once. Regresar closes the modal but keeps the last
                 // clicked day in date; the button label and selCorrida change only through
                 // Aceptar.
-                contenido.AddComponentParameter(318, "DateChanged", EventCallback.Factory.Create<DateTime?>(this, (Action<DateTime?>)(valor => date = valor)));
+                contenido.AddComponentParameter(318, "DateChanged", EventCallback.Factory.Create<DateTime?>(this, valor => date = valor));
                 contenido.AddAttribute(319, "PickerActions", (RenderFragment<MudPicker<DateTime?>>)(context => acciones =>
                 {
                     acciones.OpenComponent<MudButton>(320);

@@ -25,7 +25,7 @@ namespace RenmeRel.Pages
             builder.AddComponentParameter(6, "Date", date);
             // Hand-written two-way binding: DateChanged writes back to date, which is passed again
             // as Date on the next render.
-            builder.AddComponentParameter(7, "DateChanged", EventCallback.Factory.Create<DateTime?>(this, (Action<DateTime?>)(valor => date = valor)));
+            builder.AddComponentParameter(7, "DateChanged", EventCallback.Factory.Create<DateTime?>(this, valor => date = valor));
             builder.CloseComponent();
             builder.CloseElement();
             // The custom-datepicker class set above is what this style rule targets.

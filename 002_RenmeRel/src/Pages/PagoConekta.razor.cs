@@ -169,8 +169,8 @@ namespace RenmeRel.Pages
             // field's value as typed when focus leaves. The CSS text-transform changes only how
             // the text looks.
             builder.AddAttribute(62, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnInput));
-            builder.AddAttribute(63, "value", BindConverter.FormatValue(cNombre, (CultureInfo)null));
-            builder.AddAttribute(64, "onchange", EventCallback.Factory.CreateBinder(this, (string valor) => cNombre = valor, cNombre, (CultureInfo)null));
+            builder.AddAttribute(63, "value", BindConverter.FormatValue(cNombre, null));
+            builder.AddAttribute(64, "onchange", EventCallback.Factory.CreateBinder(this, (string valor) => cNombre = valor, cNombre, null));
             builder.SetUpdatesAttributeName("value");
             builder.CloseElement();
             builder.CloseElement();
@@ -403,7 +403,7 @@ namespace RenmeRel.Pages
             timer.Interval = 1000;
 
             //EventHandler para ocuparlo para la actualizacion constante del timer
-            timer.Elapsed += new System.Timers.ElapsedEventHandler(TimerElapsed);
+            timer.Elapsed += TimerElapsed;
             //Start el timer
             timer.Start();
             //Marca el timer como active
@@ -468,7 +468,7 @@ namespace RenmeRel.Pages
             string text = args.Value?.ToString() ?? string.Empty;
 
             //Cambia lo que hay en la variable "cNombre" a mayusculas
-            cNombre = text.ToString().ToUpper();
+            cNombre = text.ToUpper();
         }
 
         EliminaReservaciones EliminaReserva = new EliminaReservaciones();
@@ -595,9 +595,7 @@ namespace RenmeRel.Pages
 
                     // When this returns false, Pago.cMensa holds the text shown to the user. When it
                     // returns true, Pago.cMensa tells what failed after the charge, if anything.
-                    bool isSucceeded = await Pago.EjecutaPagar(selCorrida, _config);
-
-                    nExito = isSucceeded;
+                    nExito = await Pago.EjecutaPagar(selCorrida, _config);
                     //Si el pago es exitoso camibio el mensaje
                     if(nExito)
                     {
