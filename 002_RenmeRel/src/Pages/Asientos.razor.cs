@@ -1117,7 +1117,7 @@ namespace RenmeRel.Pages
             catch (Exception ex)
             {
                 // Any error while adding is shown to the user as its exception message.
-                await MandaMensaje(ex.Message.ToString());
+                await MandaMensaje(ex.Message);
             }
 
         }
@@ -1132,8 +1132,7 @@ namespace RenmeRel.Pages
 
             try
             {
-                bool bban = await Asi.EliminaAsientoReserva(nNum, selCorrida);
-                nban = bban;
+                nban = await Asi.EliminaAsientoReserva(nNum, selCorrida);
 
                 if (nban)
                 {
@@ -1163,7 +1162,7 @@ namespace RenmeRel.Pages
                 }
 
             }
-            catch (Exception des)
+            catch (Exception)
             {
 
             }
@@ -1186,7 +1185,7 @@ namespace RenmeRel.Pages
                     ListaBoletos.Add(new ListaBoletos { nCanBol = item.nCanBol, cDescuento = item.cDescuento, nTotBol = item.nTotBol });
                 }
             }
-            catch (Exception fw)
+            catch (Exception)
             {
 
             }

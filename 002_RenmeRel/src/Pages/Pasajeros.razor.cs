@@ -343,8 +343,7 @@ namespace RenmeRel.Pages
                 // and then the navigation stack is popped back to its root.
                 Application.Current.Dispatcher.Dispatch(() =>
                 Application.Current.MainPage.Navigation.PushModalAsync(new MainPage()));
-                var a = Application.Current.MainPage.Navigation;
-                await a.PopToRootAsync();
+                await Application.Current.MainPage.Navigation.PopToRootAsync();
             }
             catch (Exception)
             { }
@@ -583,8 +582,7 @@ namespace RenmeRel.Pages
                     // Each ticket's name is replaced in place with its uppercase form.
                     foreach (BoletoSeleccionado itm in selCorrida.Compra.Boletos)
                     {
-                        string lol = itm.cPasajero.ToString().ToUpper();
-                        itm.cPasajero = lol;
+                        itm.cPasajero = itm.cPasajero.ToUpper();
                     }
                 }
             }

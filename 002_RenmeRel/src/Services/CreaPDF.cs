@@ -329,7 +329,7 @@ namespace RenmeRel.Services
                             tableInf.AddCell(cell31);
 
                             var nroBol = new Cell()
-                                .Add(new Paragraph("Folio: " + boleto.cBoleto.ToString())
+                                .Add(new Paragraph("Folio: " + boleto.cBoleto)
                                     .SetFontSize(20)
                                     .SetFontColor(WebColors.GetRGBColor("#E40808"))
                                 ).SetMinWidth(250)
@@ -399,7 +399,7 @@ namespace RenmeRel.Services
                             // is longer than 7, restar is negative, new string throws, and the
                             // run ends before document.Close with the error passed on.
                             int restar = 7 - desgloseBoleto.Length;
-                            string popco = new string('0', restar); //Cadena del faltante
+                            string cerosFolio = new string('0', restar); //Cadena del faltante
 
 
                             // The cast drops the fractional part, so 85.99 becomes 85 and the
@@ -408,13 +408,13 @@ namespace RenmeRel.Services
                             int precioint = (int)boleto.nPrecio;
 
                             int restarPrice = 4 - precioint.ToString().Length;
-                            string poporecio = new string('0', restarPrice); //Cadena del faltante
+                            string cerosPrecio = new string('0', restarPrice); //Cadena del faltante
 
                             // The QR payload is fixed-width: "06091000", the one-digit platform
                             // key, the folio suffix padded to 7 digits, the whole price padded to
                             // 4 digits, then "06". For folio "A-123" at 85.50 on Android this
                             // gives "060910002" + "0000123" + "0085" + "06", 22 characters in all.
-                            string CadenaQR = QR + popco + desgloseBoleto + poporecio + precioint.ToString() + "06";
+                            string CadenaQR = QR + cerosFolio + desgloseBoleto + cerosPrecio + precioint.ToString() + "06";
 
                             BarcodeQRCode barcodeQr = new BarcodeQRCode(CadenaQR);
 
@@ -457,11 +457,10 @@ namespace RenmeRel.Services
                     }                                        
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // An exception from any step, including asset loading and the padding above, stops
                 // the run here and reaches the caller, so no incomplete file is taken for the ticket.
-                var exp = ex.Message;
                 throw;
             }
         }

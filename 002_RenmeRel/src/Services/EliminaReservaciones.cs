@@ -59,7 +59,7 @@ namespace RenmeRel.Services
 
                             string deleteUri = App._Config["Servidores:Ventas"] + "/EndPointVentasTaquilla/api/TbReservaciones/" + re.Corrida.ToString() + "/" + re.Asiento.ToString() + "/" + selCorrida.KeyRandom.ToString();
 
-                            HttpResponseMessage responsedel = await httpClient3.DeleteAsync(deleteUri);
+                            await httpClient3.DeleteAsync(deleteUri);
 
                         }
 
@@ -106,7 +106,7 @@ namespace RenmeRel.Services
                 if (responseinsert2.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     //ELIMINO RESERVACIONES
-                    HttpResponseMessage response2 = await httpClient1.DeleteAsync(filterinsert);
+                    await httpClient1.DeleteAsync(filterinsert);
                 }
             }
 

@@ -165,7 +165,6 @@ namespace RenmeRel.Shared
                 #region Obtiene Información de la versión
 
                 var appInfo = AppInfo.Current;
-                string appName = appInfo.Name;
                 version = appInfo.VersionString;
                 build = appInfo.BuildString;
                 build = ObtieneCompilacion(build);

@@ -56,7 +56,7 @@ namespace RenmeRel.ViewModels
             string cPunAnt = string.Empty;
             string cPunDes = string.Empty;
            
-            List<Models.AsientosOcupados> listemasOcu = new List<Models.AsientosOcupados>();
+            List<Models.AsientosOcupados> listaOcu = new List<Models.AsientosOcupados>();
             List<Models.AsientosOcupados> listaOcuOrd = new List<Models.AsientosOcupados>();
 
             List<NodosBuscarVentas> lstNodB = Listas.GetNodosBuscar();
@@ -150,10 +150,8 @@ namespace RenmeRel.ViewModels
                     {
                         string contentResR = responseReq.Content.ReadAsStringAsync().Result;
 
-                        listemasOcu = JsonConvert.DeserializeObject<List<Models.AsientosOcupados>>(contentResR);
-                        var result2 = listemasOcu.FindAll(f => f.Equipo != selCorrida.KeyRandom);
-                        
-                        listaOcuOrd = result2.OrderBy(a => a.Asiento).ToList();
+                        listaOcu = JsonConvert.DeserializeObject<List<Models.AsientosOcupados>>(contentResR);
+                        listaOcuOrd = listaOcu.FindAll(f => f.Equipo != selCorrida.KeyRandom).OrderBy(a => a.Asiento).ToList();
 
                     }
                     else

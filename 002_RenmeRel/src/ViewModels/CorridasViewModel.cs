@@ -58,8 +58,7 @@ namespace RenmeRel.ViewModels
                     CorridasTodas = CorridasTodas.FindAll(c => c.dHorEvn >= dtAhora && c.dHorEvn < dtMan && c.dHorEvn > dtHora && c.nCveNod == nNodOri && c.nNodDes == nNodDes);
                     foreach (tbCorrida corrida in CorridasTodas)
                     {
-                        int nAsientos = await AsientosDisponibles(corrida.dHorEvn, corrida.nSenEvn, corrida.nCveCor, corrida.nRuta, corrida);
-                        corrida.nAsientos = nAsientos;
+                        corrida.nAsientos = await AsientosDisponibles(corrida.dHorEvn, corrida.nSenEvn, corrida.nCveCor, corrida.nRuta, corrida);
 
                         DateTime dtManana = DateTime.Now.Date.AddDays(2);
                         if (corrida.dHorEvn > dtManana)
@@ -305,11 +304,8 @@ namespace RenmeRel.ViewModels
                 }
                 return nDisponibles;
             }
-            catch (WebException webex)
+            catch (WebException)
             {
-                var httpResponse = webex.Status;
-                var code = webex.Status;
-                var instance = webex.Status;
                 return nDisponibles;
             }
             catch (Exception ex)
@@ -334,11 +330,10 @@ namespace RenmeRel.ViewModels
                     selCor.PrecioNino = corridaSeleccionada.nNino;
                     resultado = true;
 
-                    DatosCompra wrik = new DatosCompra()
+                    selCor.Compra = new DatosCompra()
                     {
                         Corrida = corridaSeleccionada
                     };
-                    selCor.Compra = wrik;
 
                 }
             }

@@ -28,8 +28,7 @@ namespace RenmeRel.ViewModels
                 {
                     var infoDataJSON = await respuesta.Content.ReadAsStringAsync();
                     Lstversions = JsonConvert.DeserializeObject<List<tbVersionsApp>>(infoDataJSON);
-                    var tLstversions = Lstversions.FindAll(a => a.TypeApp == nTipo).ToList();
-                    Listversions = tLstversions.OrderByDescending(d=>d.ReleaseDate).ToList();
+                    Listversions = Lstversions.FindAll(a => a.TypeApp == nTipo).OrderByDescending(d=>d.ReleaseDate).ToList();
                 }
             }
             catch (Exception ex)
