@@ -20,8 +20,6 @@ namespace RenmeRel.Services
                 corrida_json = App._Config["Servidores:Boletos"] + "/json/CorridasPrecios_Android.json";
             }
 
-            List<tbCorrida>? lstVacia = null;
-
             // Any download or parse failure returns null, so callers must check for it.
             try
             {
@@ -31,9 +29,9 @@ namespace RenmeRel.Services
                     return JsonConvert.DeserializeObject<List<tbCorrida>>(json);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return lstVacia;
+                return null;
             }
         }
     }
